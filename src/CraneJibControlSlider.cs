@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class CraneJibControlSlider : MonoBehaviour
+{
+	private CraneJib craneJib;
+	
+	private float craneJibD_value;
+	private Shovels shovels;
+	private tk2dUIScrollbar craneJibControlTs;
+
+	private float temp03;
+	private float aaa;
+	void Awake()
+	{
+	}
+	// Use this for initialization
+	void Start ()
+	{
+		craneJib = GameObject.FindGameObjectWithTag ("cranejib").GetComponent<CraneJib> ();
+		shovels = GameObject.FindGameObjectWithTag ("shovels").GetComponent<Shovels> ();
+		// The slider's range covers the full crane angle span; Value 0 maps to maxRotation_x.
+		craneJibD_value = Mathf.Abs (craneJib.maxRotation_x - craneJib.minRotation_x);
+		craneJibControlTs=gameObject.GetComponent<tk2dUIScrollbar>();
+		float f1 = Mathf.Abs (craneJib.transform.localEulerAngles.x - craneJib.maxRotation_x);
+		f1 = f1 / craneJibD_value;
+		craneJibControlTs.Value = f1;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		float f1 = 0;
+		// 6.3 stands in as the top of the angle range, so Value 0 gives 6.3 and Value 1 gives 6.3
+		// minus the span.
+		f1 = 6.3f - craneJibD_value * craneJibControlTs.Value;
+		
+		// The angle moves at most 35 degrees per second toward the slider value; temp03 starts at
+		// 0, so the first frames sweep up from 0.
+		temp03 = Mathf.MoveTowards(temp03,f1,Time.deltaTime*35);
+		
+		craneJib.transform.localEulerAngles = new Vector3 (temp03, craneJib.transform.localEulerAngles.y, craneJib.transform.localEulerAngles.z);
+	}
+}
