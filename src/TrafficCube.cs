@@ -121,7 +121,7 @@ public class TrafficCube : MonoBehaviour
 
         if (intrafficRedLight)
         {   
-            if(RoadData.RoadLaneState.RightLane == laneState || RoadData.RoadLaneState.Normal == laneState)
+            if(RoadData.RoadLaneState.RightLane == laneState || RoadData.RoadLaneState.middleLane == laneState)
             {
                 list.AddRange(TurnRightRoad(current));
             }
@@ -130,17 +130,17 @@ public class TrafficCube : MonoBehaviour
         {
             list.AddRange(StraightRoad(current));
 
-            if (RoadData.RoadLaneState.RightLane == laneState || RoadData.RoadLaneState.Normal == laneState)
+            if (RoadData.RoadLaneState.RightLane == laneState || RoadData.RoadLaneState.middleLane == laneState)
             {
                 list.AddRange(TurnRightRoad(current));
             }
 
-            if (RoadData.RoadLaneState.LeftLane == laneState || RoadData.RoadLaneState.Normal == laneState)
+            if (RoadData.RoadLaneState.LeftLane == laneState || RoadData.RoadLaneState.middleLane == laneState)
             {
                 list.AddRange(TurnLeftRoad(current));
             }
 
-            if (RoadData.RoadLaneState.Normal == laneState)
+            if (RoadData.RoadLaneState.middleLane == laneState)
             {
                 list.AddRange(StraightRoad(current));
             }

@@ -1,0 +1,5 @@
+// Stand-in for the ExtensityMethodLibrary extension package (not here): Test04 names the namespace
+// but uses nothing from it, so the namespace is all there is.
+namespace ExtensityMethodLibrary
+{
+}
