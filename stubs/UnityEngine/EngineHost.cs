@@ -256,7 +256,7 @@ namespace UnityEngine
 			foreach (var c in src.components.Where(c => !(c is Transform) && !c.destroyed))
 			{
 				var n = (Component)Activator.CreateInstance(c.GetType(), true);
-				n.gameObject = go; go.components.Add(n); map[c] = n;
+				n.gameObject = go; go.components.Add(n); map[c] = n; deferred.Add(n);
 			}
 			foreach (var child in src.transform.children) CopyTree(child.gameObject, t, map);
 			return go;
