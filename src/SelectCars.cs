@@ -23,9 +23,9 @@ public class SelectCars : MonoBehaviour
         instance = this;
         mTransform = gameObject.transform;
         carsCount = levelWindows.Length;
-        // Picks the page that holds the current level, e.g. level 7 gives 7/5+1 = 2 and level 12
-        // gives 12/5 = 2. dots needs an entry for the resulting page.
-        if (MyGameManager.GetInstance().curLevel % 6 == 0 && MyGameManager.GetInstance().curLevel >5)
+        // Picks the page that holds the current level, five levels a page, e.g. level 5 gives
+        // 5/5 = 1 and level 7 gives 7/5+1 = 2. dots needs an entry for the resulting page.
+        if (MyGameManager.GetInstance().curLevel % 5 == 0 && MyGameManager.GetInstance().curLevel >4)
         {
             curPage = MyGameManager.GetInstance().curLevel/5;
         }
