@@ -1,5 +1,5 @@
 // Stand-in for the game engine (UnityEngine, not here): the scene, the frame loop and the life cycle
-// (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy called by name),
+// (Awake, OnEnable, Start, FixedUpdate, Update, OnAnimatorIK, LateUpdate, OnDisable, OnDestroy called by name),
 // Invoke, coroutines, Instantiate and Destroy. The host (a test or the example) does what the engine
 // and its scene data did: it builds scenes, registers prefabs and steps frames through this class.
 using System;
@@ -79,6 +79,8 @@ namespace UnityEngine
 				if (inv.owner) Call(inv.owner, inv.method);
 			}
 			foreach (var co in coroutines.ToList()) if (Ready(co)) Resume(co);
+			// The animators' IK pass: behaviours beside an enabled Animator get OnAnimatorIK(layer 0).
+			foreach (var b in all) if (Alive(b) && b.started && b.GetComponent<Animator>() is Animator an && an.enabled) CallMessage(b, "OnAnimatorIK", 0);
 			foreach (var b in all) if (Alive(b) && b.started) Call(b, "LateUpdate");
 			Input.EndFrame();
 			foreach (var d in doomed.Where(d => d.at <= Time.time).ToList()) { doomed.Remove(d); if (d.obj) DestroyNow(d.obj); }
