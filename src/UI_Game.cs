@@ -303,6 +303,10 @@ public class UI_Game : MonoBehaviour {
             if (helicopter.airscrewSpeed >= helicopter.maxAirscrewSpeed)
             {
                 helicopter.airscrewSpeed = helicopter.maxAirscrewSpeed;
+                if (helicopter.status == Helicopter.Status.Land)
+                {
+                    helicopter.status = Helicopter.Status.Fly;
+                }
                 // Above maxHigh_y only a descent is lerped towards; a climb is eased to zero
                 // vertical speed, which acts as a ceiling.
                 if (helicopter.mTransform.position.y < helicopter.maxHigh_y)

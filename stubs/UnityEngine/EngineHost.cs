@@ -49,7 +49,7 @@ namespace UnityEngine
 			finally
 			{
 				var list = deferred; deferred = outer;
-				foreach (var c in list.Where(c => c is MonoBehaviour mb && !mb.awoken && !c.destroyed && c.gameObject.activeInHierarchy).ToList())
+				foreach (var c in list.Where(c => c is MonoBehaviour mb && !mb.awoken && !c.destroyed && !c.gameObject.asset && c.gameObject.activeInHierarchy).ToList())
 					Awaken((MonoBehaviour)c);
 			}
 		}
