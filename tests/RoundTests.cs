@@ -327,4 +327,124 @@ public class RoundTests : GameTest
 		Assert.Equal("03:15", min.text + ":" + sec.text);
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	[Theory]
+	[InlineData(160, 0, 3, 3, 3, 3, 4)]
+	[InlineData(159, 3, 3, 3, 2, 3, 4)]
+	[InlineData(100, 1, 2, 3, 2, 2, 3)]
+	[InlineData(99, 0, 2, 3, 1, 1, 3)]
+	public void Win_StarsBestAndUnlock(int left, int saved, int level, int reached, int stars, int best, int unlocked)
+	{
+		PlayerPrefs.SetInt("levelGainStar" + level, saved);
+		PlayerPrefs.SetInt("level", reached);
+		City(level);
+		EngineHost.Step();
+		Game.residueGameTime = left;
+		UnityEngine.Object.Instantiate(win);
+		EngineHost.Advance(1);
+		Assert.Equal(stars, GameObject.FindWithTag("UI_Win").GetComponent<UI_Win>().stars.Count(s => s.transform.localScale == Vector3.one));
+		Assert.Equal(best, PlayerPrefs.GetInt("levelGainStar" + level));
+		Assert.Equal(unlocked, PlayerPrefs.GetInt("level"));
+	}
+
+	[Theory]
+	[InlineData("HitOther02", false)]
+	[InlineData("HitOther02", true)]
+	[InlineData("JingtaiBody", false)]
+	[InlineData("JingtaiBody", true)]
+	[InlineData("DongtaiBody", false)]
+	[InlineData("GameTime", false)]
+	[InlineData("GameTime", true)]
+	[InlineData("Car", false)]
+	public void Loss_OnceAndNeverAfterWin(string by, bool won)
+	{
+		City(3);
+		GameObject car = null;
+		EngineHost.BuildScene(() =>
+		{
+			car = Make("Car", typeof(Rigidbody), typeof(AudioSource), typeof(Car));
+			var c = car.GetComponent<Car>();
+			c.motoSound = car.GetComponent<AudioSource>();
+			c.wfl = c.wfr = c.wbl = c.wbr = Child(car, "wheel", typeof(WheelCollider)).GetComponent<WheelCollider>();
+		});
+		EngineHost.Step();
+		Game.isWin = won;
+		Action hit = by switch
+		{
+			"HitOther02" => () => { heli.SendMessage("OnCollisionEnter", Hit("Building")); EngineHost.Advance(3.1f); },
+			"GameTime" => () => { Set(gt, "gameTime", 1); Call(gt, "UpdateTimeText"); },
+			"Car" => () => car.SendMessage("ShowLose"),
+			_ => () => Make("Obstacle", typeof(Car).Assembly.GetType(by)).SendMessage("OnCollisionEnter", Hit("Car"))
+		};
+		hit();
+		hit();
+		Assert.Equal(won ? 0 : 1, Loses());
+		Assert.Equal(won ? 0 : 1, AudioController.PlayedSounds.Count(s => s == "lose"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(false, false)]
+	[InlineData(true, true)]
+	public void Countdown_HoldsWhileOffOrStudy(bool compute, bool study)
+	{
+		City(3);
+		EngineHost.Step();
+		Game.IsComputeTime = compute;
+		Game.isStudy = study;
+		EngineHost.Advance(3);
+		Assert.Equal("03:20", min.text + ":" + sec.text);
+	}
+
+	[Theory]
+	[InlineData(false, false)]
+	[InlineData(true, false)]
+	[InlineData(false, true)]
+	[InlineData(true, true)]
+	public void Descent_OnlyWhileFlying(bool flying, bool knob)
+	{
+		City(3);
+		ui.gasButton.Down();
+		EngineHost.Advance(flying ? 3.5f : 0.02f);
+		ui.gasButton.Up();
+		Input.SetTouches(new Touch { position = new Vector2(640, 288) });
+		if (knob) upDown.Down(); else ui.breakeButton.Down();
+		EngineHost.Advance(0.5f);
+		Assert.Equal(flying ? -10 : 10, heli.UpSpeed);
+		Assert.Equal(flying, heli.mRigidbody.velocity.y < 0);
+	}
+
+	[Theory]
+	[InlineData("Camera2", "Camera3")]
+	[InlineData("Camera3", "Camera1")]
+	public void View_CycleGoesOnFromTheStartingCamera(string start, string next)
+	{
+		City(3, start);
+		EngineHost.Step();
+		viewBtn.Press();
+		Assert.Equal(next, sf.cameraName);
+	}
+
+	[Theory]
+	[InlineData("UI_Pause", "PressReStartBtn", "City")]
+	[InlineData("UI_Pause", "PressSelectLevelBtn", "LevelSelect")]
+	[InlineData("UI_Pause", "PressMainmenuBtn", "Conver")]
+	[InlineData("UI_Win", "PressReStartBtn", "City")]
+	[InlineData("UI_Win", "PressSelectLevelBtn", "LevelSelect")]
+	[InlineData("UI_Win", "PressMainmenuBtn", "Conver")]
+	[InlineData("UI_Lose", "PressSelectLevelBtn", "LevelSelect")]
+	[InlineData("UI_Lose", "PressMainmenuBtn", "Conver")]
+	public void Overlay_ButtonsGoThroughLoading(string overlay, string button, string scene)
+	{
+		City(3);
+		EngineHost.Step();
+		UnityEngine.Object.Instantiate(Resources.Load(overlay));
+		EngineHost.Advance(1);
+		Btn(overlay, button).Press();
+		EngineHost.Step();
+		Assert.Equal("Loading", Application.loadedLevelName);
+		Assert.Equal(scene, Game.loadingSceneName);
+		Assert.Equal(3, Game.curLevel);
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }
