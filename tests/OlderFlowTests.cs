@@ -186,14 +186,26 @@ public class OlderFlowTests : GameTest
 	{
 		PlayerPrefs.SetFloat("BgmValue", 1);
 		EngineHost.Scenes["StartSurface"] = StartScene;
-		EngineHost.BuildScene(StartScene);
+		StartSurfaceButtonControl box = null;
+		EngineHost.BuildScene(() =>
+		{
+			StartScene();
+			box = C<StartSurfaceButtonControl>("Box");
+			box.t_Pic = Spr("Pic", box); box.t_txt = Spr("Text", box);
+			box.animator = C<tk2dSpriteAnimator>("Animator", box);
+		});
 		EngineHost.Step();
+		Assert.Equal(0, X(box.t_Pic) + X(box.t_txt));
+		Assert.Equal(1f, Call(box, "OpenBox", 1f));
+		Assert.Equal("Open", box.animator.clipName);
 		Assert.True(cam.mute);
 		Assert.True(GameData.isOnSound);
 		Assert.False(GameData.isPC);
 		Assert.Equal(new Vector3(-3, 4, 1), ss.b_Help.transform.position);
 		EngineHost.Advance(1);
 		Assert.Equal(Vector3.one, ss.b_Help.transform.position);
+		Assert.Equal(1, X(box.t_txt));
+		Assert.InRange(X(box.t_Pic), 0.5f, 0.99f);
 		Go(ss.b_Setting, "Setting");
 		Application.LoadLevel("StartSurface");
 		EngineHost.Step(2);
