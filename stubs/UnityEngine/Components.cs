@@ -74,7 +74,7 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		public PhysicMaterial material;
+		public PhysicMaterial material = new PhysicMaterial();
 		public override bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = default(RaycastHit);
