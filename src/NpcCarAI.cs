@@ -156,6 +156,10 @@ public class NpcCarAI : MonoBehaviour
     /// </summary>
     public void SetAlphaFrom1To0()
     {
+        // Callers repeat this every step (a lifted car, a parking car circling its last point), so
+        // a fade under way is not restarted.
+        if (inDisappearing)
+            return;
         inDisappearing = true;
         bodyAlpha = 1;
         for (int i = 0; i < bodyMeshRenders.Length; i++)

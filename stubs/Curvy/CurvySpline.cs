@@ -4,8 +4,14 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class CurvySpline : MonoBehaviour
+public class CurvySpline : MonoBehaviour, System.IComparable<CurvySpline>
 {
+	/// <summary>Splines sort by name, so TrafficTest's road list reads in name order.</summary>
+	public int CompareTo(CurvySpline other)
+	{
+		return string.CompareOrdinal(name, other.name);
+	}
+
 	/// <summary>The control points: children with a CurvySplineSegment, in child order.</summary>
 	public List<CurvySplineSegment> ControlPoints
 	{

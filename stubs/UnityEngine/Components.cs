@@ -144,6 +144,8 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset;
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		public Material() { }
+		public Material(Material source) { name = source.name; color = source.color; mainTextureOffset = source.mainTextureOffset; floats = new Dictionary<string, float>(source.floats); }
 		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0;
 	}
@@ -153,8 +155,11 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
+		[SerializeField] Material shared = new Material();
+		[NonSerialized] Material own;
+		/// <summary>The renderer's own copy of its shared material, made at first use, as the engine does.</summary>
+		public Material material { get { return own ?? (own = shared == null ? null : new Material(shared)); } set { shared = own = value; } }
+		public Material sharedMaterial { get { return own ?? shared; } set { shared = value; own = null; } }
 		public bool isVisible { get; set; } = true;
 	}
 	public class MeshRenderer : Renderer { }
