@@ -82,7 +82,8 @@ namespace UnityEngine
 			// The ray in the box's own space, where the box is axis-aligned; distances are measured back in the world.
 			Vector3 o = transform.InverseTransformPoint(ray.origin), d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
 			Vector3 min = center - size / 2, max = center + size / 2;
-			float near = 0, far = float.MaxValue;
+			// A ray that starts inside the box does not hit it, as in the engine.
+			float near = float.MinValue, far = float.MaxValue;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(d[i]) < 1e-9f) { if (o[i] < min[i] || o[i] > max[i]) return false; continue; }
@@ -90,6 +91,7 @@ namespace UnityEngine
 				near = Math.Max(near, Math.Min(a, b)); far = Math.Min(far, Math.Max(a, b));
 				if (near > far) return false;
 			}
+			if (near < 0) return false;
 			Vector3 point = transform.TransformPoint(o + d * near);
 			float dist = Vector3.Distance(ray.origin, point);
 			if (dist > maxDistance) return false;

@@ -36,7 +36,7 @@ namespace UnityEngine
 			foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); doomed.Clear(); prefabs.Clear(); Scenes.Clear(); Exceptions.Clear();
 			deferred = null; pendingLevel = null; makingAsset = false;
-			PlayerPrefs.DeleteAll(); Time.Reset(); Input.Reset();
+			PlayerPrefs.DeleteAll(); Time.Reset(); Input.Reset(); Random.rng = new System.Random(1);
 			Application.platform = RuntimePlatform.Android; Application.loadedLevelName = ""; Application.quitRequested = false;
 			Resetting?.Invoke();
 		}
