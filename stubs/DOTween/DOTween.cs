@@ -7,9 +7,9 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-	public enum LoopType { Restart, Yoyo, Incremental }
+	public enum LoopType { Yoyo = 1, Incremental }
 
-	public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+	public enum LogBehaviour { ErrorsOnly }
 
 	public static class DOTween
 	{

@@ -6,7 +6,7 @@ using Holoville.HOTween.Core;
 
 namespace Holoville.HOTween
 {
-	public enum LoopType { Restart, Yoyo, Incremental, YoyoInverse }
+	public enum LoopType { Yoyo = 1, Incremental, YoyoInverse }
 
 	public enum EaseType { Linear, EaseInSine, EaseOutSine, EaseInOutSine, EaseInQuad, EaseOutQuad, EaseInOutQuad, EaseOutBack }
 

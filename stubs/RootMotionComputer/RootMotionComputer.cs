@@ -5,8 +5,7 @@ using UnityEngine;
 
 public enum RootMotionComputationMode
 {
-	XYZTranslation,
-	ZTranslation
+	ZTranslation = 1
 }
 
 public class RootMotionComputer : MonoBehaviour

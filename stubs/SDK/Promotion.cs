@@ -7,22 +7,15 @@ using UnityEngine;
 public static class MoreGameButton
 {
 	public static int opened;
-	/// <summary>Where the last opening came from, as the game passed it.</summary>
-	public static string lastSource;
 
 	static MoreGameButton()
 	{
-		EngineHost.Resetting += () =>
-		{
-			opened = 0;
-			lastSource = null;
-		};
+		EngineHost.Resetting += () => opened = 0;
 	}
 
 	public static void OpenMoreGames(bool flag, string source)
 	{
 		opened++;
-		lastSource = source;
 	}
 }
 
@@ -59,8 +52,6 @@ public static class TwitterButton
 public class RatemeLevelHandler
 {
 	static RatemeLevelHandler single;
-	/// <summary>The level last reported complete, null before any.</summary>
-	public string lastLevel;
 
 	static RatemeLevelHandler()
 	{
@@ -77,7 +68,6 @@ public class RatemeLevelHandler
 	/// <summary>No dialog here: it counts as closed at once, so the callback runs now.</summary>
 	public void CompleteLevel(string level, Action onClosed)
 	{
-		lastLevel = level;
 		if (onClosed != null)
 			onClosed();
 	}

@@ -19,11 +19,8 @@ public class SDKManager
 	public int interstitialsShown;
 	/// <summary>Set once the game closes interstitials for good (ads removed).</summary>
 	public bool interstitialsClosed;
-	/// <summary>The item last asked for, and whether that purchase failed.</summary>
+	/// <summary>The item last asked for.</summary>
 	public string lastBillItem;
-	public bool lastPurchaseFailed;
-	/// <summary>What the last restore reported, null before any.</summary>
-	public bool? transactionsRestored;
 	SDKComponent buyer;
 
 	static SDKManager()
@@ -58,7 +55,6 @@ public class SDKManager
 	{
 		lastBillItem = itemId;
 		buyer = component;
-		lastPurchaseFailed = !SimulatePurchaseSuccess;
 		if (SimulatePurchaseSuccess)
 			OnBuy();
 		else
@@ -76,6 +72,5 @@ public class SDKManager
 
 	public void onTransactionsRestoredEvent(bool success)
 	{
-		transactionsRestored = success;
 	}
 }

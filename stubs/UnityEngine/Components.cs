@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float d) => origin + direction * d;
 	}
 
 	public struct RaycastHit
@@ -20,7 +19,6 @@ namespace UnityEngine
 		public Vector3 point { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform => collider ? collider.transform : null;
 	}
 
 	public struct Plane
@@ -50,7 +48,6 @@ namespace UnityEngine
 	{
 		public const int DefaultRaycastLayers = -5;
 		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(origin, direction, out _, maxDistance, layerMask);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -99,8 +96,6 @@ namespace UnityEngine
 			return true;
 		}
 	}
-	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
-	public class MeshCollider : Collider { }
 	public class PhysicMaterial : Object { public float dynamicFriction = 0.6f; }
 	public class ConstantForce : Behaviour { public Vector3 force; }
 
@@ -115,18 +110,13 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
-		public void AddForce(Vector3 force) => velocity += force / mass * Time.fixedDeltaTime;
-		public void AddTorque(Vector3 torque) => angularVelocity += torque / mass * Time.fixedDeltaTime;
+		public float mass = 1;
+		public bool isKinematic;
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject { get; set; }
-		public Collider collider => gameObject ? gameObject.GetComponent<Collider>() : null;
-		public Transform transform => gameObject ? gameObject.transform : null;
-		public Vector3 relativeVelocity { get; set; }
 	}
 
 	public class CharacterController : Collider
@@ -151,7 +141,7 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0;
 	}
-	public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; }
+	public class Mesh : Object { }
 	public class MeshFilter : Component { public Mesh mesh = new Mesh(); }
 
 	public class Renderer : Component
@@ -162,15 +152,14 @@ namespace UnityEngine
 		/// <summary>The renderer's own copy of its shared material, made at first use, as the engine does.</summary>
 		public Material material { get { return own ?? (own = shared == null ? null : new Material(shared)); } set { shared = own = value; } }
 		public Material sharedMaterial { get { return own ?? shared; } set { shared = value; own = null; } }
-		public bool isVisible { get; set; } = true;
 	}
 	public class MeshRenderer : Renderer { }
 
-	public class Light : Behaviour { public float intensity = 1; public Color color = Color.white; }
+	public class Light : Behaviour { }
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, aspect = 16f / 9f;
+		public float fieldOfView = 60, farClipPlane = 1000, orthographicSize = 5, aspect = 16f / 9f;
 		public bool orthographic;
 		public float[] layerCullDistances = new float[32];
 		public float pixelWidth = 1280, pixelHeight = 720;
@@ -209,28 +198,21 @@ namespace UnityEngine
 	}
 	public static class StaticBatchingUtility { public static void Combine(GameObject root) { } }
 
-	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool mute, loop, playOnAwake = true;
+		public bool mute, loop;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void Pause() => isPlaying = false;
 	}
 
-	public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
+	public enum AvatarIKGoal { LeftHand = 2, RightHand = 3 }
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		readonly Dictionary<AvatarIKGoal, (Vector3 pos, Quaternion rot, float posWeight, float rotWeight)> ik = new Dictionary<AvatarIKGoal, (Vector3, Quaternion, float, float)>();
-		public float speed = 1;
 		public void SetBool(string name, bool value) => parameters[name] = value;
-		public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
-		public void SetFloat(string name, float value) => parameters[name] = value;
-		public float GetFloat(string name) => parameters.TryGetValue(name, out var v) ? (float)v : 0;
 		public void SetIKPositionWeight(AvatarIKGoal goal, float w) { var g = IK(goal); g.posWeight = w; ik[goal] = g; }
 		public void SetIKRotationWeight(AvatarIKGoal goal, float w) { var g = IK(goal); g.rotWeight = w; ik[goal] = g; }
 		public void SetIKPosition(AvatarIKGoal goal, Vector3 p) { var g = IK(goal); g.pos = p; ik[goal] = g; }
@@ -240,11 +222,10 @@ namespace UnityEngine
 		(Vector3 pos, Quaternion rot, float posWeight, float rotWeight) IK(AvatarIKGoal goal) => ik.TryGetValue(goal, out var g) ? g : (Vector3.zero, Quaternion.identity, 0f, 0f);
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Loop = 2 }
 	public class AnimationState
 	{
-		public string name;
-		public float weight, speed = 1, normalizedTime;
+		public float weight, normalizedTime;
 		public int layer;
 		public bool enabled;
 		public WrapMode wrapMode;
@@ -252,8 +233,7 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public WrapMode wrapMode;
-		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name };
+		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState();
 		public bool Play(string name) { foreach (var s in states.Values) { s.enabled = false; s.weight = 0; } var st = this[name]; st.enabled = true; st.weight = 1; return true; }
 		public void Blend(string name, float targetWeight = 1, float fadeLength = 0.3f) { var st = this[name]; st.enabled = true; st.weight = targetWeight; }
 		public void SyncLayer(int layer) { }
@@ -263,8 +243,5 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float emissionRate = 10;
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 }

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideAndDontSave = 61 }
+	public enum HideFlags { HideAndDontSave = 61 }
 	public enum Space { World, Self }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => o is Object u ? this == u : o == null && IsNull(this);
 		public override int GetHashCode() => base.GetHashCode();
-		public int GetInstanceID() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
 		public static Object Instantiate(Object original) => EngineHost.Clone(original, null, null);
@@ -71,7 +70,6 @@ namespace UnityEngine
 			bool before = activeInHierarchy; self = value;
 			if (before != activeInHierarchy) EngineHost.ActivationChanged(this, !before);
 		}
-		public bool CompareTag(string t) => tag == t;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
@@ -83,10 +81,8 @@ namespace UnityEngine
 		}
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-		public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -98,7 +94,6 @@ namespace UnityEngine
 
 		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string method, object value) => SendMessage(method, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy && !asset) return;
@@ -107,10 +102,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour && !c.destroyed) got |= EngineHost.CallMessage(c, method, value);
 			if (!got && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
-		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (var go in EngineHost.Hierarchy(this)) if (go.activeInHierarchy) go.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static GameObject Find(string name)
@@ -140,15 +131,10 @@ namespace UnityEngine
 		public Transform transform => go.transform;
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) => go.tag == t;
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>()
 		{
 			for (var t = transform; t != null; t = t.parent) { var c = t.GetComponent<T>(); if (c != null && !c.Equals(null)) return c; }
@@ -156,9 +142,6 @@ namespace UnityEngine
 		}
 		public void SendMessage(string method) => go.SendMessage(method);
 		public void SendMessage(string method, object value) => go.SendMessage(method, value);
-		public void SendMessage(string method, SendMessageOptions options) => go.SendMessage(method, options);
-		public void SendMessage(string method, object value, SendMessageOptions options) => go.SendMessage(method, value, options);
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(method, value, options);
 	}
 
 	public class Behaviour : Component
@@ -174,7 +157,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour mb && mb.awoken && go.activeInHierarchy) EngineHost.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled => on && go.activeInHierarchy;
 	}
 
 	public class Coroutine : YieldInstruction
@@ -188,12 +170,9 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool awoken, started;
-		public bool useGUILayout { get; set; }
 
 		public void Invoke(string method, float time) => EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, method = method, at = Time.time + time, repeat = -1 });
 		public void InvokeRepeating(string method, float time, float repeatRate) => EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, method = method, at = Time.time + time, repeat = repeatRate });
-		public void CancelInvoke() => EngineHost.invokes.RemoveAll(i => i.owner == this);
-		public void CancelInvoke(string method) => EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == method);
 		public bool IsInvoking(string method) => EngineHost.invokes.Any(i => i.owner == this && i.method == method);
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -204,10 +183,6 @@ namespace UnityEngine
 			EngineHost.Resume(co);
 			return co;
 		}
-		public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)EngineHost.Find(GetType(), method, 0).Invoke(this, null));
-		public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in EngineHost.coroutines) if (c.stack.Contains(routine)) c.done = true; }
-		public void StopAllCoroutines() { foreach (var c in EngineHost.coroutines) if (c.owner == this) c.done = true; }
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -239,7 +214,6 @@ namespace UnityEngine
 		public Vector3 right => rotation * Vector3.right;
 
 		public Transform parent { get { return par; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
@@ -271,7 +245,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string path) => Find(path);
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.par) if (t == p) return true; return false; }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -284,13 +257,9 @@ namespace UnityEngine
 			return new Vector3(v.x / ls.x, v.y / ls.y, v.z / ls.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space relativeTo) => position += relativeTo == Space.World ? v : TransformDirection(v);
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-		public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Translate(Vector3 v, Transform relativeTo) => position += relativeTo ? relativeTo.TransformDirection(v) : v;
 		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
 		public void Rotate(Vector3 euler, Space relativeTo)
 		{
@@ -298,20 +267,13 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) lr = lr * q; else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
 		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
 		{
 			var q = Quaternion.AngleAxis(angle, axis);
 			if (relativeTo == Space.Self) lr = lr * q; else rotation = q * rotation;
 		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			var q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point); rotation = q * rotation;
-		}
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
 		public void LookAt(Vector3 point) => LookAt(point, Vector3.up);
 		public void LookAt(Vector3 point, Vector3 worldUp) { if (point != position) rotation = Quaternion.LookRotation(point - position, worldUp); }
 	}
@@ -327,10 +289,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMin => x;
-		public float yMin => y;
-		public float xMax => x + width;
-		public float yMax => y + height;
 		public Vector2 size => new Vector2(width, height);
 	}
 }

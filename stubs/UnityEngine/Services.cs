@@ -11,7 +11,6 @@ namespace UnityEngine
 		static float scale = 1;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup => unscaledTime;
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float fixedDeltaTime { get; set; } = EngineHost.FrameTime;
@@ -21,8 +20,8 @@ namespace UnityEngine
 		internal static void Reset() { scale = 1; time = unscaledTime = deltaTime = unscaledDeltaTime = 0; frameCount = 0; fixedDeltaTime = EngineHost.FrameTime; }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum SystemLanguage { Chinese = 6, English = 10 }
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, WindowsWebPlayer = 5, WindowsEditor = 7, Android = 11 }
+	public enum SystemLanguage { English = 10 }
 
 	public static class Application
 	{
@@ -30,9 +29,8 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static string loadedLevelName { get; internal set; } = "";
-		/// <summary>True once the game asked to quit; the last URL it opened.</summary>
+		/// <summary>True once the game asked to quit.</summary>
 		public static bool quitRequested { get; internal set; }
-		public static string openedURL { get; private set; }
 		public static void LoadLevel(string name) => EngineHost.pendingLevel = name;
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
@@ -40,7 +38,7 @@ namespace UnityEngine
 			return new AsyncOperation();
 		}
 		public static void Quit() => quitRequested = true;
-		public static void OpenURL(string url) => openedURL = url;
+		public static void OpenURL(string url) { }
 	}
 
 	public class YieldInstruction { }
@@ -62,31 +60,24 @@ namespace UnityEngine
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
 		public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0) => prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 		public static void SetInt(string key, int value) => prefs[key] = value;
 		public static void SetFloat(string key, float value) => prefs[key] = value;
-		public static void SetString(string key, string value) => prefs[key] = value;
-		public static void DeleteKey(string key) => prefs.Remove(key);
 		public static void DeleteAll() => prefs.Clear();
-		public static void Save() { }
 	}
 
 	public static class Resources
 	{
 		/// <summary>Returns what the host registered under the path (EngineHost.RegisterPrefab), else null.</summary>
 		public static Object Load(string path) => EngineHost.Load(path);
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
-		public static Object Load(string path, Type type) => type.IsInstanceOfType(Load(path)) ? Load(path) : null;
 	}
 
-	public enum KeyCode { None = 0, Space = 32, A = 97, D = 100, F = 102, G = 103, P = 112, R = 114, S = 115, T = 116, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, RightShift = 303, LeftShift = 304, Escape = 27 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Space = 32, A = 97, D = 100, F = 102, G = 103, P = 112, R = 114, T = 116, W = 119, UpArrow = 273, RightArrow = 275, LeftArrow = 276, RightShift = 303, LeftShift = 304, Escape = 27 }
+	public enum TouchPhase { Began, Moved, Ended = 3 }
 
 	public struct Touch
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -131,13 +122,10 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.WriteLine(message);
 		public static void LogError(object message) => Console.Error.WriteLine(message);
 		public static void LogException(Exception e) => Console.Error.WriteLine(e);
 		public static void LogException(Exception e, Object context) => Console.Error.WriteLine(e);
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 

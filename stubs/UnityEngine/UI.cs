@@ -17,14 +17,11 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) => calls.Add(call);
-		public void RemoveListener(UnityAction call) => calls.Remove(call);
 		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
 	}
 	public class UnityEvent<T0>
 	{
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-		public void AddListener(UnityAction<T0> call) => calls.Add(call);
-		public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
 		public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
 	}
 }
@@ -35,13 +32,10 @@ namespace UnityEngine.EventSystems
 	public class PointerEventData : BaseEventData
 	{
 		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
 	}
 	public interface IEventSystemHandler { }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 	public class UIBehaviour : MonoBehaviour { }
@@ -55,10 +49,8 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public RectTransform rectTransform => transform as RectTransform;
 	}
 	public class Image : Graphic { public float fillAmount = 1; }
-	public class Text : Graphic { public string text = ""; }
 
 	public class Scrollbar : UIBehaviour
 	{
@@ -75,10 +67,7 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : UIBehaviour
 	{
-		public class ScrollRectEvent : UnityEvent<Vector2> { }
 		public RectTransform content;
 		public bool horizontal = true, vertical = true;
-		public Scrollbar horizontalScrollbar, verticalScrollbar;
-		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
 	}
 }

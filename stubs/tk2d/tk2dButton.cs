@@ -11,13 +11,6 @@ public class tk2dButton : MonoBehaviour
 
 	bool isPressed;
 
-	/// <summary>Host: a full tap (down, then up).</summary>
-	public void Press()
-	{
-		Down();
-		Up();
-	}
-
 	/// <summary>Host: the finger goes down and stays.</summary>
 	public void Down()
 	{
