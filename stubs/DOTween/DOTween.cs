@@ -47,7 +47,6 @@ namespace DG.Tweening
 			if (runner == null)
 			{
 				GameObject go = new GameObject("DOTween");
-				go.hideFlags = HideFlags.HideAndDontSave;
 				UnityEngine.Object.DontDestroyOnLoad(go);
 				runner = go.AddComponent<DOTweenRunner>();
 			}

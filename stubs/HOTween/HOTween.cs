@@ -27,7 +27,6 @@ namespace Holoville.HOTween
 			if (runner == null)
 			{
 				GameObject go = new GameObject("HOTween");
-				go.hideFlags = HideFlags.HideAndDontSave;
 				DontDestroyOnLoad(go);
 				runner = go.AddComponent<HOTween>();
 			}

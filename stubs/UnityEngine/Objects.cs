@@ -7,7 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum HideFlags { HideAndDontSave = 61 }
 	public enum Space { World, Self }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -16,7 +15,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] string objName;
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public HideFlags hideFlags { get; set; }
 
 		static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
 		public static implicit operator bool(Object o) => !IsNull(o);

@@ -65,7 +65,6 @@ public class iTween : MonoBehaviour
 		if (runner == null)
 		{
 			GameObject host = new GameObject("iTween");
-			host.hideFlags = HideFlags.HideAndDontSave;
 			DontDestroyOnLoad(host);
 			runner = host.AddComponent<iTween>();
 		}
