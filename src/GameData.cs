@@ -82,6 +82,7 @@ public class GameData : MonoBehaviour {
 	public static IEnumerator WaitAndLoadLevel(float waitTime)
 	{
 		yield return new WaitForSeconds (waitTime);
+		changeScene.changeSceneName = "Level" + currentLevel;
 		Application.LoadLevel ("LoadLevelScene");
 	}
 

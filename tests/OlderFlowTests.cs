@@ -113,6 +113,14 @@ public class OlderFlowTests : GameTest
 		more?.Invoke();
 	};
 
+	/// <summary>Registers LoadLevelScene, holding changeScene and its progress text; gives the last one built.</summary>
+	static Func<changeScene> LoadLevelScene()
+	{
+		changeScene c = null;
+		EngineHost.Scenes["LoadLevelScene"] = () => { c = C<changeScene>("Load"); c.text = C<tk2dTextMesh>("Progress"); };
+		return () => c;
+	}
+
 	static LevelButtonControl Lvl(int n)
 	{
 		var b = C<LevelButtonControl>("Button_" + n);
@@ -513,11 +521,12 @@ public class OlderFlowTests : GameTest
 		Assert.Equal(1f, X(menu.nextButton), 3);
 		Assert.True(menu.winSound.isPlaying);
 		Assert.False(gm.bgmSound.isPlaying);
+		LoadLevelScene();
 		menu.nextButton.Press();
 		Assert.Equal(2, GameData.currentLevel);
 		Assert.True(GameObject.Find("Loading(Clone)"));
 		EngineHost.Advance(1.3f);
-		Assert.Equal("LoadLevelScene", Application.loadedLevelName);
+		Assert.Equal("Level2", Application.loadedLevelName);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -565,11 +574,15 @@ public class OlderFlowTests : GameTest
 		d.buttons[0].Press();
 		EngineHost.Step();
 		Assert.False(d);
-		changeScene c = null;
-		EngineHost.BuildScene(() => { c = C<changeScene>("Load"); c.text = C<tk2dTextMesh>("Progress"); });
+		var c = LoadLevelScene();
+		PlayerPrefs.SetInt("Level1", 1);
+		LevelButtonControl b = null;
+		EngineHost.BuildScene(Choose(() => b = Lvl(2)));
 		EngineHost.Step();
-		Assert.Equal("0", c.text.text);
-		Assert.Equal(changeScene.changeSceneName, Application.loadedLevelName);
+		b.button.Press();
+		EngineHost.Advance(2.1f);
+		Assert.Equal("0", c().text.text);
+		Assert.Equal("Level2", Application.loadedLevelName);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }
