@@ -1,12 +1,12 @@
-using UnityEngine;
-
 /// <summary>
 /// A stream of message bytes that NetPacket.CopyBytes copies into a packet (at most 516 bytes).
 /// </summary>
-public class NetBitStream {
-	public byte[] BYTES = new byte[0];
+public class NetBitStream
+{
+    public byte[] BYTES = new byte[0];
 
-	public int Length () {
-		return BYTES.Length;
-	}
+    public int Length()
+    {
+        return BYTES.Length;
+    }
 }

@@ -12,17 +12,11 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 	public class UnityEvent
 	{
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) => calls.Add(call);
 		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
-	}
-	public class UnityEvent<T0>
-	{
-		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-		public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
 	}
 }
 
@@ -43,7 +37,6 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
-	using UnityEngine.Events;
 	using UnityEngine.EventSystems;
 
 	public class Graphic : UIBehaviour
@@ -55,14 +48,12 @@ namespace UnityEngine.UI
 	public class Scrollbar : UIBehaviour
 	{
 		public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
-		public class ScrollEvent : UnityEvent<float> { }
 		public Direction direction;
 		public RectTransform handleRect;
 		public Graphic targetGraphic;
 		public float size = 0.2f;
 		float val;
-		public ScrollEvent onValueChanged = new ScrollEvent();
-		public float value { get { return val; } set { value = Mathf.Clamp01(value); if (val != value) { val = value; onValueChanged.Invoke(value); } } }
+		public float value { get { return val; } set { val = Mathf.Clamp01(value); } }
 	}
 
 	public class ScrollRect : UIBehaviour
