@@ -24,18 +24,18 @@ public class CraneJibControlSlider : MonoBehaviour
 		float f1 = Mathf.Abs (craneJib.transform.localEulerAngles.x - craneJib.maxRotation_x);
 		f1 = f1 / craneJibD_value;
 		craneJibControlTs.Value = f1;
+		temp03 = Mathf.DeltaAngle (0, craneJib.transform.localEulerAngles.x);
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
 		float f1 = 0;
-		// 6.3 stands in as the top of the angle range, so Value 0 gives 6.3 and Value 1 gives 6.3
-		// minus the span.
-		f1 = 6.3f - craneJibD_value * craneJibControlTs.Value;
+		// Value 0 gives maxRotation_x and Value 1 gives maxRotation_x minus the span.
+		f1 = craneJib.maxRotation_x - craneJibD_value * craneJibControlTs.Value;
 		
 		// The angle moves at most 35 degrees per second toward the slider value; temp03 starts at
-		// 0, so the first frames sweep up from 0.
+		// the jib's angle, so the first frames move on from where it stands.
 		temp03 = Mathf.MoveTowards(temp03,f1,Time.deltaTime*35);
 		
 		craneJib.transform.localEulerAngles = new Vector3 (temp03, craneJib.transform.localEulerAngles.y, craneJib.transform.localEulerAngles.z);

@@ -20,7 +20,8 @@ public class DisplayWidgetsControl : MonoBehaviour {
 	{
 		// Start runs after OnEnable, so the click handler is already subscribed before this object
 		// can be destroyed here.
-		PlayerPrefs.SetInt ("Display",-1);
+		if (!PlayerPrefs.HasKey ("Display"))
+			PlayerPrefs.SetInt ("Display",-1);
 		if (PlayerPrefs.GetInt ("Display", -1) == 1) {
 			Destroy(this.gameObject);		
 		}

@@ -19,6 +19,7 @@ public class DongtaiBody : MonoBehaviour {
 			if (collision.gameObject.tag == "Car" || collision.gameObject.name == "Carrier") {
 				MySoundManager.GetInstance().PlaySound("carHit_move");
 				Debug.Log("lose");
+				hasHit = true;
 				// The lose sequence runs only while neither the lose nor the win flag is set, so a
 				// second collision cannot spawn another lose menu.
 				if (!MyGameManager.GetInstance().isLose && !MyGameManager.GetInstance().isWin)

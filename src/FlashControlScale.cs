@@ -33,7 +33,7 @@ public class FlashControlScale : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(deltaTime*(1));
 			Debug.Log("Loop");
-			flash();
+			StartCoroutine(flash());
 		}
 	}
 	IEnumerator flash()

@@ -101,6 +101,7 @@ public class LevelButtonControl : MonoBehaviour
 	        if(GameData.isDebugVersioin)
 	        {
 	                lockLevel.GetComponent<Renderer>().enabled = false;
+                        button.OnClick -= LoadLevel;
                         button.OnClick += LoadLevel;
                         button.enabled = true;
 	        }

@@ -143,9 +143,10 @@ public class NpcCarAI : MonoBehaviour
         else
         {
             // Indexes bodyShareMaterial by renderer position, so the renderer list must not change
-            // between save and load.
+            // between save and load. The per-renderer copy made by the fade is destroyed.
             for (int i = 0; i < bodyMeshRenders.Length; i++)
             {
+                Destroy(bodyMeshRenders[i].material);
                 bodyMeshRenders[i].sharedMaterial = bodyShareMaterial[i];
             }
         }
@@ -490,9 +491,9 @@ public class NpcCarAI : MonoBehaviour
                     {
                         Debug.Log(nowTarget.gameObject.name + " ->> now TrafficCube is Null! -->>" + nowTarget.parent.gameObject.name);
                     }
-                    // At the end of the spline the junction cube chooses the next road; if it
-                    // returns none the car starts over on the same spline.
-                    var t = nowTrafficCube.ReturnCanUseRoad(trafficWay, currentRoadLaneState, false);
+                    // At the end of the spline the junction cube chooses the next road; with no
+                    // cube, or none returned, the car starts over on the same spline.
+                    var t = nowTrafficCube == null ? null : nowTrafficCube.ReturnCanUseRoad(trafficWay, currentRoadLaneState, false);
                     if (t != null && t.Count >= 1)
                         trafficWay = t[UnityEngine.Random.Range(0, t.Count * 100) % t.Count];
                     nowTargetNumber = 0;

@@ -64,7 +64,7 @@ public class PanCtrl : MonoBehaviour {
 		}else {
 			for(int i = 0; i < Input.touchCount;i ++){
 				Touch tempTouch = Input.GetTouch(i);
-				if(tempTouch.phase == TouchPhase.Ended && tempTouch.fingerId == fId) {
+				if((tempTouch.phase == TouchPhase.Ended || tempTouch.phase == TouchPhase.Canceled) && tempTouch.fingerId == fId) {
 					isTouch = false;
 					sprite.color = new Color(1,1,1,0.6f);
 					break;
@@ -80,11 +80,11 @@ public class PanCtrl : MonoBehaviour {
 			}
 			cPoint = cPoint-panCenter;
 			int inverse = 0;
-			// The sign of the step comes from comparing atan(y/x) of the old and new vectors, and
-			// Vector2.Angle supplies the size. Example: moving from (10,0) to (10,10) adds +45
-			// degrees.
-			float aL = Mathf.Atan(cPoint.y/cPoint.x);
-			float sA = Mathf.Atan(sPoint.y/sPoint.x);
+			// The sign of the step comes from the cross product of the old and new vectors
+			// (anticlockwise is positive), and Vector2.Angle supplies the size. Example: moving
+			// from (10,0) to (10,10) adds +45 degrees.
+			float aL = sPoint.x*cPoint.y;
+			float sA = sPoint.y*cPoint.x;
 			if(aL>sA) {
 				inverse = 1;
 			}else {
@@ -113,7 +113,7 @@ public class PanCtrl : MonoBehaviour {
 			if(Mathf.Ceil(angle) >0) {
 				angle = Mathf.MoveTowards(angle ,0.0f,Time.unscaledDeltaTime * backSpeed);
 			}
-			if(Mathf.Ceil(angle) <0) {
+			if(Mathf.Floor(angle) <0) {
 				angle = Mathf.MoveTowards(angle ,0.0f,Time.unscaledDeltaTime * backSpeed);
 			}
 

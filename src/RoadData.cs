@@ -91,7 +91,7 @@ public class RoadData : MonoBehaviour
             float dist = 0.0f;
 
             plane.SetNormalAndPosition(Camera.current.transform.forward, Camera.current.transform.position);
-            plane.Raycast(new Ray(targetNode.transform.position, Camera.current.transform.forward), out dist);
+            plane.Raycast(new Ray(targetNode.transform.position, -Camera.current.transform.forward), out dist);
 
             return dist * 0.0075f;
         }

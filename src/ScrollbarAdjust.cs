@@ -199,11 +199,12 @@ public class ScrollbarAdjust : MonoBehaviour, IPointerUpHandler, IPointerDownHan
 
     /// <summary>
     /// Inverse of OffsetPercent. With offset 120, length 300 and size 0.2: 120/300/0.8 + 0.5 = 1.
-    /// Needs size below 1, since (1 - size) is the divisor.
+    /// With size 1 the handle has no travel, and the value stays as it is.
     /// </summary>
     public float OffsetValue(float offset, float length)
     {
         var result = 0f;
+        if (scrollbar.size >= 1) return scrollbar.value;
         result = offset / length / (1 - scrollbar.size) + 0.5f;
         return result;
     }

@@ -4,7 +4,7 @@ public class Select02 : MonoBehaviour
 {
         private int carIndex = 0;
 
-        private Color oldColor;
+        private Color oldColor = Color.white;
 
         public GameObject[] fiveCars;
 
@@ -37,7 +37,7 @@ public class Select02 : MonoBehaviour
                 // The fades do nothing when no cars are assigned.
                 if(fiveCarCount > 0)
 	        {
-		        gameObject.GetComponentInChildren<tk2dSprite>().color = new Color(
+		        curCar2Five.GetComponentInChildren<tk2dSprite>().color = new Color(
 		        oldColor.r, oldColor.g, oldColor.b, 0.0f);
 
 		        Holoville.HOTween.HOTween.To(

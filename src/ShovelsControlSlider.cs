@@ -30,6 +30,7 @@ public class ShovelsControlSlider : MonoBehaviour
 		// Gives the slider's starting Value from the current angle, measured from maxRotation_z.
 		i = i / shovelsD_value;
 		shovelsControlTs.Value = i;
+		temp03 = Mathf.DeltaAngle (0, shovels.transform.localEulerAngles.z);
 
 	}
 	
@@ -44,8 +45,8 @@ public class ShovelsControlSlider : MonoBehaviour
 		}
 
 		float f1 = 0;
-		// 100 stands in as the top of the shovel angle range, so Value 0 gives 100 degrees.
-		f1 = 100f - shovelsD_value * shovelsControlTs.Value;
+		// Value 0 gives maxRotation_z, the top of the shovel angle range.
+		f1 = shovels.maxRotation_z - shovelsD_value * shovelsControlTs.Value;
 		
 		//底部铲子插进垃圾堆旋转的角度   采用平滑插值
 		temp03 = Mathf.MoveTowards (temp03, f1, Time.deltaTime * 35f);

@@ -91,7 +91,7 @@ public class StartSurfaceControl : MonoBehaviour {
             if (Application.systemLanguage == SystemLanguage.English)
                 GameData.isEnglisgVersion = true;
             else
-                GameData.isEnglisgVersion = true;
+                GameData.isEnglisgVersion = false;
             // Default 2 means sound is on when nothing is saved; any stored value above 1.001
             // counts as on, e.g. 2 is on and 1 is off.
             float val1 = PlayerPrefs.GetFloat("SoundValue", 2);

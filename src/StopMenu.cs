@@ -46,7 +46,7 @@ public class StopMenu : MonoBehaviour
 		public void Show()
 		{
 				gameObject.active = true;
-				transform.localScale = new Vector3(1, 1, 1);
+				transform.localScale = new Vector3(0, 0, 1);
 				// isStop makes physicStop bodies kinematic while the menu is shown.
 				GameData.isStop = true;
 				// The tween is named so Hide can stop it mid-animation.

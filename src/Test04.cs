@@ -55,7 +55,7 @@ public class Test04 : MonoBehaviour
             else if (mTouch.phase == TouchPhase.Moved)
             {
                 Vector3 url = Camera.main.ScreenToWorldPoint(mTouch.position);
-                Vector2 offset = lastTouchPos - url;
+                offset = lastTouchPos - url;
                 lastTouchPos = url;
                 SmoothFollow_C.instance.modify_y -= offset.x * speed01 * 2;
                 SmoothFollow_C.instance.modify_x += offset.y * speed02 * 2;
@@ -127,7 +127,7 @@ public class Test04 : MonoBehaviour
         if (flag && MyGameManager.GetInstance().SliderTouchIsActive)
         {
             Vector3 url = Camera.main.ScreenToWorldPoint(mTouch.position);
-            Vector2 offset = lastTouchPos - url;
+            offset = lastTouchPos - url;
             lastTouchPos = url;
             SmoothFollow_C.instance.modify_y -= offset.x * speed01 * 2;
             SmoothFollow_C.instance.modify_x += offset.y * speed02 * 2;

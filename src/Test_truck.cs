@@ -18,12 +18,12 @@ public class Test_truck : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Speed is added once per frame, so scroll rate follows frame rate.
+	/// Speed is in texture lengths per second.
 	/// </summary>
 	void Update()
 	{
 		//오프셋 시키기
-		materialOffset.y += speed;
+		materialOffset.y += speed * Time.deltaTime;
 		//오프셋 값이 1이 넘어간다면
 		if (materialOffset.y >= 1)
 		{

@@ -41,7 +41,7 @@ public class TouchGesture : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             flag = false;
-            tweened = false;
+            tweened = true;
             tweenTime = 0;
             aa = 2;
         }

@@ -89,14 +89,16 @@ public class TrafficTest : MonoBehaviour
 
         if (point.y > 1)
         {
+            GameObject c = null;
             try
             {
-                GameObject c = new GameObject();
+                c = new GameObject();
                 c.GetComponent<Rigidbody>().mass = 10;
             }
             catch (Exception e)
             {
                 Debug.LogException(e, this);
+                Destroy(c);
             }
         }
 

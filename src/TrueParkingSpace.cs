@@ -83,12 +83,12 @@ public class TrueParkingSpace : MonoBehaviour {
                         offsetXin = 0.3f;
                         MyGameManager.GetInstance().curLevelGainStarNum = 3;
                     }
-                    else if ((angle >= 5 && angle < 12) || (angle > 338 && angle <= 355))
+                    else if ((angle >= 5 && angle < 12) || (angle > 348 && angle <= 355))
                     {
                         offsetXin = 0.2f;
                         MyGameManager.GetInstance().curLevelGainStarNum = 2;
                     }
-                    else if ((angle >= 12 && angle < 20) || (angle > 340 && angle <= 338))
+                    else if ((angle >= 12 && angle < 20) || (angle > 340 && angle <= 348))
                     {
                         offsetXin = 0.1f;
                         MyGameManager.GetInstance().curLevelGainStarNum = 1;
@@ -135,18 +135,18 @@ public class TrueParkingSpace : MonoBehaviour {
                         offsetXin = 0.3f;
                         MyGameManager.GetInstance().curLevelGainStarNum = 3;
                     }
-                    else if ((angle >= 5 && angle < 12) || (angle > 338 && angle <= 355))
+                    else if ((angle >= 5 && angle < 12) || (angle > 348 && angle <= 355))
                     {
                         offsetXin = 0.2f;
                         MyGameManager.GetInstance().curLevelGainStarNum = 2;
                     }
-                    else if ((angle >= 12 && angle < 20) || (angle > 340 && angle <= 338))
+                    else if ((angle >= 12 && angle < 20) || (angle > 340 && angle <= 348))
                     {
                         offsetXin = 0.1f;
                         MyGameManager.GetInstance().curLevelGainStarNum = 1;
                     }
                     float endValue;
-                    if (angle < 340)
+                    if (angle < 20)
                     {
                         endValue = 1;
                     }

@@ -68,9 +68,9 @@ public class TrueParkingSpace02 : MonoBehaviour {
 						// ji is a bonus added to the bar target; closer alignment gives a larger
 						// bonus (0.3, then 0.2, then 0.1).
 						ji=0.3f;
-					}else if(angle>=5 && angle<12 || angle >338 && angle<=355){
+					}else if(angle>=5 && angle<12 || angle >348 && angle<=355){
 						ji=0.2f;
-					}else if(angle>=12 && angle<20  || angle >340 && angle<=338){
+					}else if(angle>=12 && angle<20  || angle >340 && angle<=348){
 						ji=0.1f;
 					}
 					float item;
@@ -117,13 +117,13 @@ public class TrueParkingSpace02 : MonoBehaviour {
 				}else{
 					if(angle>=0&&angle<5 || angle>355&&angle<=360){
 						ji=0.3f;
-					}else if(angle>=5 && angle<12 || angle >338 && angle<=355){
+					}else if(angle>=5 && angle<12 || angle >348 && angle<=355){
 						ji=0.2f;
-					}else if(angle>=12 && angle<20  || angle >340 && angle<=338){
+					}else if(angle>=12 && angle<20  || angle >340 && angle<=348){
 						ji=0.1f;
 					}
 					float item;
-					if(angle <360-20){
+					if(angle <20){
 						item=1;
 					}else{
 						item=(180-angle)/((360-20-180));

@@ -95,12 +95,16 @@ public class UI_Pause : MonoBehaviour {
 	void Hide() {
 	
 
-		// The panel slides out first; time and slider touch come back only in HideComplete, once
-		// the tween has finished.
+		// The panel slides out first; time, touch and the joystick come back only in HideComplete,
+		// once the tween has finished.
 		HOTween.To(itemObj.transform,0.5f,new TweenParms().Prop("localPosition",new Vector3(-9.5f,0,-0.5f)).UpdateType(UpdateType.TimeScaleIndependentUpdate).OnComplete(HideComplete));
 	}
 
 	void HideComplete() {
+		UI_Game.instance.ToogleJoystick(true);
+		EasyJoystick.instance.areaColor = Color.white;
+		EasyJoystick.instance.touchColor = Color.white;
+		EasyTouch.SetEnabled(true);
 		if(TimeManager.scale != 1) {
 			TimeManager.scale = 1;
 		}

@@ -50,11 +50,11 @@ public class UnloadControl : MonoBehaviour {
 				if (door.transform.localRotation.eulerAngles.z > 180) {
 					// Lowering: the check includes the next step, so the door stops before going
 					// past doorRotationLimit.x.
-					if (door.transform.localRotation.eulerAngles.z + rotationSpeed * 3 - 360 > doorRotationLimit.x) {
+					if (door.transform.localRotation.eulerAngles.z - rotationSpeed * 3 - 360 > doorRotationLimit.x) {
 						door.transform.Rotate (0, 0, -rotationSpeed * 3);
 					}
 				} else {
-					if (door.transform.localRotation.eulerAngles.z + rotationSpeed * 3 > doorRotationLimit.x) {
+					if (door.transform.localRotation.eulerAngles.z - rotationSpeed * 3 > doorRotationLimit.x) {
 						door.transform.Rotate (0, 0, -rotationSpeed * 3);
 					}
 				}
@@ -116,6 +116,7 @@ public class UnloadControl : MonoBehaviour {
 		iTween.RotateTo (carriage, iTween.Hash ("rotation", new Vector3 (0, 270, 315), "time", animationTime,
 		                                        "islocal", true,
 		                                        "easetype",iTween.EaseType.linear ));
+		CancelInvoke ("OnCloseCarriage");
 		Invoke ("OnCloseCarriage",animationTime+1);
 		
 	}

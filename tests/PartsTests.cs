@@ -227,7 +227,7 @@ public class PartsTests : GameTest
 			press.btnDownRotation = new Vector3(30, 0, 0);
 			truck = Add<Test_truck>();
 			truck.aa = new Material();
-			truck.speed = 0.3f;
+			truck.speed = 15;
 			var basics = Add<Basics>();
 			basics.cubeA = cubeA = Make("A").transform;
 			basics.cubeB = cubeB = Make("B").transform;

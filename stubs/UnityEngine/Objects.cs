@@ -171,6 +171,7 @@ namespace UnityEngine
 
 		public void Invoke(string method, float time) => EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, method = method, at = Time.time + time, repeat = -1 });
 		public void InvokeRepeating(string method, float time, float repeatRate) => EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, method = method, at = Time.time + time, repeat = repeatRate });
+		public void CancelInvoke(string method) => EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == method);
 		public bool IsInvoking(string method) => EngineHost.invokes.Any(i => i.owner == this && i.method == method);
 
 		public Coroutine StartCoroutine(IEnumerator routine)

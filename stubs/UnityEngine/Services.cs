@@ -72,7 +72,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Space = 32, A = 97, D = 100, F = 102, G = 103, P = 112, R = 114, T = 116, W = 119, UpArrow = 273, RightArrow = 275, LeftArrow = 276, RightShift = 303, LeftShift = 304, Escape = 27 }
-	public enum TouchPhase { Began, Moved, Ended = 3 }
+	public enum TouchPhase { Began, Moved, Ended = 3, Canceled }
 
 	public struct Touch
 	{
