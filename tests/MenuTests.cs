@@ -291,13 +291,21 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetInt("fiveCar", 3);
 		GameObject[] five = null;
-		EngineHost.BuildScene(() => Make("Cars", typeof(Select02)).GetComponent<Select02>().fiveCars = five = Enumerable.Range(0, 5).Select(i => Make("Car", typeof(tk2dSprite))).ToArray());
+		Select02 s = null;
+		EngineHost.BuildScene(() => (s = Make("Cars", typeof(Select02)).GetComponent<Select02>()).fiveCars = five = Enumerable.Range(0, 5).Select(i => Make("Car", typeof(tk2dSprite))).ToArray());
 		EngineHost.Step();
 		for (int i = 0; i < 5; i++)
 		{
 			Assert.Equal(12.8f * i, five[i].transform.position.x, 3);
 			Assert.Equal(i == 2 ? Vector3.one : Vector3.zero, five[i].transform.localScale);
 		}
+		s.FadeOut();
+		EngineHost.Advance(1.1f);
+		Assert.Equal(new Color(1, 1, 1, 0), five[2].GetComponent<tk2dSprite>().color);
+		s.FadeIn();
+		EngineHost.Advance(1.1f);
+		Assert.Equal(Color.white, five[2].GetComponent<tk2dSprite>().color);
+		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]

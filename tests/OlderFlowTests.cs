@@ -193,6 +193,7 @@ public class OlderFlowTests : GameTest
 	public void J33_StartSurface()
 	{
 		PlayerPrefs.SetFloat("BgmValue", 1);
+		Application.systemLanguage = SystemLanguage.Chinese;
 		EngineHost.Scenes["StartSurface"] = StartScene;
 		StartSurfaceButtonControl box = null;
 		EngineHost.BuildScene(() =>
@@ -208,7 +209,7 @@ public class OlderFlowTests : GameTest
 		Assert.Equal("Open", box.animator.clipName);
 		Assert.True(cam.mute);
 		Assert.True(GameData.isOnSound);
-		Assert.False(GameData.isPC);
+		Assert.False(GameData.isPC || GameData.isEnglisgVersion);
 		Assert.Equal(new Vector3(-3, 4, 1), ss.b_Help.transform.position);
 		EngineHost.Advance(1);
 		Assert.Equal(Vector3.one, ss.b_Help.transform.position);
@@ -451,10 +452,14 @@ public class OlderFlowTests : GameTest
 		EngineHost.Step(2);
 		Assert.Equal(45f, gm.pan.angle, 2);
 		Assert.Equal(-15f, gm.carTarget.wfl.steerAngle, 2);
-		Input.SetTouches(new Touch { position = new Vector2(740, 460), phase = TouchPhase.Ended });
+		Input.SetTouches(new Touch { position = new Vector2(540, 460), phase = TouchPhase.Moved });
+		EngineHost.Step();
+		Assert.Equal(90f, gm.pan.angle, 2);
+		Input.SetTouches(new Touch { position = new Vector2(540, 460), phase = TouchPhase.Canceled });
 		EngineHost.Step();
 		Input.SetTouches();
-		EngineHost.Advance(1);
+		EngineHost.Advance(3);
+		Assert.Equal(0f, gm.pan.angle);
 		Assert.Equal(0f, gm.carTarget.wfl.steerAngle);
 	}
 
@@ -469,6 +474,9 @@ public class OlderFlowTests : GameTest
 		Click(gm.stopButton);
 		EngineHost.Step();
 		Assert.True(sm.gameObject.activeSelf && rb.isKinematic && GameData.isStop);
+		Assert.InRange(X(sm), 0.01f, 0.9f);
+		EngineHost.Advance(0.3f);
+		Assert.Equal(1f, X(sm), 3);
 		sm.continueButton.Press();
 		EngineHost.Step();
 		Assert.True(gm.stopButton.IsOn);
@@ -572,6 +580,9 @@ public class OlderFlowTests : GameTest
 		Assert.InRange(w.car.transform.localPosition.x, 0.93f, 0.97f);
 		Assert.Equal(0.05f + 0.8225f * 0.98f, X(w.LoadingStripe), 3);
 		d.buttons[0].Press();
+		EngineHost.Step();
+		Assert.False(d);
+		EngineHost.BuildScene(() => { d = C<DisplayWidgetsControl>("Display"); d.buttons = new[] { Item("Close", d) }; });
 		EngineHost.Step();
 		Assert.False(d);
 		var c = LoadLevelScene();

@@ -396,6 +396,10 @@ public class PartsTests : GameTest
 		a.OnPointerUp(e);
 		EngineHost.Step();
 		Near(x ? new Vector2(Mathf.Clamp(at, -120, 120), 0) : new Vector2(0, Mathf.Clamp(at, -120, 120)), Pos());
+		a.scrollbar.size = 1;
+		a.OnPointerDown(e);
+		EngineHost.Step();
+		Assert.Equal(value, a.scrollbar.value, 4);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

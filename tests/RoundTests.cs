@@ -102,6 +102,7 @@ public class RoundTests : GameTest
 			gt.decreaseTimeObj = Make("minus3", typeof(DecreaseTime), typeof(EasyFontTextMesh));
 			EngineHost.RegisterPrefab("minus3", gt.decreaseTimeObj);
 			ui.ui_pause = Overlay(typeof(UI_Pause));
+			ui.ui_pause.GetComponent<UI_Pause>().itemObj = Child(ui.ui_pause, "Items");
 			EngineHost.RegisterPrefab("UI_Pause", ui.ui_pause);
 
 			var s = Make("Study", typeof(Study));
@@ -247,6 +248,13 @@ public class RoundTests : GameTest
 		Assert.True(joy.activeSelf);
 		Assert.Equal(Color.white, EasyJoystick.instance.areaColor);
 		Assert.Null(GameObject.FindWithTag("UI_Pause"));
+		pauseBtn.Press();
+		EngineHost.Step();
+		GameObject.FindWithTag("UI_Pause").SendMessage("Hide");
+		EngineHost.Step(30);
+		Assert.Null(GameObject.FindWithTag("UI_Pause"));
+		Assert.True(EasyTouch.Enabled && joy.activeSelf && Game.SliderTouchIsActive);
+		Assert.Equal(Color.white, EasyJoystick.instance.touchColor);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

@@ -236,6 +236,9 @@ public class TrafficTests : GameTest
 		EngineHost.Advance(4.5f);
 		Assert.Contains(car.trafficWay.name, new[] { "up_out", "right_out", "left_out" });
 		Assert.Same(car.trafficWay.LastVisibleControlPoint.transform, car.nowTarget);
+		var way = car.trafficWay;
+		EngineHost.Advance(8);
+		Assert.Same(way, car.trafficWay);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

@@ -21,7 +21,7 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, WindowsWebPlayer = 5, WindowsEditor = 7, Android = 11 }
-	public enum SystemLanguage { English = 10 }
+	public enum SystemLanguage { Chinese = 6, English = 10 }
 
 	public static class Application
 	{
