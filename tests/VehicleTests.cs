@@ -108,17 +108,19 @@ public class VehicleTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, true)]
-	[InlineData(15, true)]
-	[InlineData(345, true)]
-	[InlineData(25, false)]
-	[InlineData(335, false)]
-	public void Bay_AcceptsWithin20DegreesOfAlignment(float yaw, bool accepted)
+	[InlineData(0, true, 1)]
+	[InlineData(15, true, 0.8f)]
+	[InlineData(345, true, 0.8f)]
+	[InlineData(25, false, 0.67f)]
+	[InlineData(335, false, 0.67f)]
+	[InlineData(90, false, 0.26f)]
+	public void Bay_AcceptsWithin20DegreesOfAlignment(float yaw, bool accepted, float fill)
 	{
 		var bay = Sweep(typeof(TrueParkingSpace02));
 		bay[0].transform.eulerAngles = new Vector3(0, yaw, 0);
 		Park(bay[0]); EngineHost.Advance(3);
 		Assert.Equal(!accepted, Game.isCanControll);
+		Near(fill, ui.progressBar.fillAmount, 0.02f);
 		Near(accepted ? -0.5f : 0, car.GetComponent<SweepCar>().telescopicShaft_L.localPosition.x);
 	}
 
@@ -158,8 +160,10 @@ public class VehicleTests : GameTest
 	public void LastBay_WinsWhenTheSweepEnds()
 	{
 		var bay = Sweep(typeof(TrueParkingSpace));
+		bay[0].transform.eulerAngles = new Vector3(0, 343, 0);
 		Park(bay[0]); EngineHost.Advance(3);
 		Assert.True(Game.isWin); Assert.False(Game.isCanControll); Assert.Equal(0, Wins);
+		Assert.Equal(1, Game.curLevelGainStarNum);
 		EngineHost.Advance(19);
 		Assert.Equal(1, Wins); Assert.Equal("win", AudioController.LastSound); Assert.Null(AudioController.CurrentMusic);
 		Assert.Empty(EngineHost.Exceptions);
@@ -260,11 +264,13 @@ public class VehicleTests : GameTest
 		Assert.InRange(Vector3.Angle(ts1.forward, arm1.position - ts1.position), 0, 1);
 		Assert.InRange(Vector3.Angle(ts2.forward, aim.position - ts2.position), 0, 1); Assert.Equal(cb.position, ca.position);
 		tk2dUIScrollbar cs = null, ss = null;
+		jib.maxRotation_x = 8.3f;
 		EngineHost.BuildScene(() => { cs = C<tk2dUIScrollbar>("cs", typeof(CraneJibControlSlider)); ss = C<tk2dUIScrollbar>("ss", typeof(ShovelsControlSlider)); });
 		EngineHost.Step();
-		Near(0.53f, cs.Value, 0.03f); Near(0.325f, ss.Value, 0.03f);
+		Near(0.61f, cs.Value, 0.03f); Near(0.325f, ss.Value, 0.03f);
+		Near(1, A(jib.transform.localEulerAngles.x), 0.5f); Near(67.5f, A(shovel.transform.localEulerAngles.z), 1);
 		cs.Value = 0; ss.Value = 0.2f; EngineHost.Advance(3);
-		Near(6.3f, A(jib.transform.localEulerAngles.x)); Near(80, A(shovel.transform.localEulerAngles.z));
+		Near(8.3f, A(jib.transform.localEulerAngles.x)); Near(80, A(shovel.transform.localEulerAngles.z));
 		Near(-18, A(shovel.connectingShaft_2.localEulerAngles.x), 1);
 		Assert.Empty(EngineHost.Exceptions);
 	}
