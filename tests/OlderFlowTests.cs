@@ -452,15 +452,21 @@ public class OlderFlowTests : GameTest
 		EngineHost.Step(2);
 		Assert.Equal(45f, gm.pan.angle, 2);
 		Assert.Equal(-15f, gm.carTarget.wfl.steerAngle, 2);
+		Input.SetTouches(new Touch { position = new Vector2(740, 460), phase = TouchPhase.Ended });
+		EngineHost.Step();
+		Input.SetTouches();
+		EngineHost.Advance(1);
+		Assert.Equal(0f, gm.carTarget.wfl.steerAngle);
+		Input.SetTouches(new Touch { position = new Vector2(740, 460), phase = TouchPhase.Began });
+		EngineHost.Step();
 		Input.SetTouches(new Touch { position = new Vector2(540, 460), phase = TouchPhase.Moved });
 		EngineHost.Step();
 		Assert.Equal(90f, gm.pan.angle, 2);
 		Input.SetTouches(new Touch { position = new Vector2(540, 460), phase = TouchPhase.Canceled });
 		EngineHost.Step();
 		Input.SetTouches();
-		EngineHost.Advance(3);
+		EngineHost.Advance(2);
 		Assert.Equal(0f, gm.pan.angle);
-		Assert.Equal(0f, gm.carTarget.wfl.steerAngle);
 	}
 
 	[Fact]
