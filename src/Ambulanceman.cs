@@ -22,8 +22,8 @@ public class Ambulanceman : MonoBehaviour {
 	public Animator doctor;
 	public Animator nurse;
 	public GameObject stretcher;
-	private bool flag;
-	private bool flag02;
+	private bool hasArrived;
+	private bool hasReturned;
 	private bool isGo=true;
 	public FollowSpline path02;
 	public GameObject winObj;
@@ -47,12 +47,12 @@ public class Ambulanceman : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	// Either walker reaching its spline end ends the leg; isGo separates the outward leg from the
-	// return, and flag/flag02 make each branch run once per trip.
+	// return, and hasArrived/hasReturned make each branch run once per trip.
 	if(nursePath.CurrentTF>=1||doctorPath.CurrentTF>=1){
 			if(isGo){
-				if(flag==false){
+				if(hasArrived==false){
 					UI_Game.instance.ActiveMask();
-					flag=true;
+					hasArrived=true;
 					rescueScene.SetActive(true);
 					doctorAni.gameObject.SetActive(false);
 					nurseAni.gameObject.SetActive(false);
@@ -63,12 +63,12 @@ public class Ambulanceman : MonoBehaviour {
 					nursePath.Speed=0;
 				}
 			}else{
-				if(!flag02){
+				if(!hasReturned){
 					UI_Game.instance.ActiveMask();
 					// Player control comes back when the return leg ends.
 					MyGameManager.GetInstance().isCanControll=true;
 					UI_Game.instance.sf.ChangeCameraByName(UI_Game.instance.oldCameraName);
-					flag02=true;
+					hasReturned=true;
 					rescueScene.SetActive(false);
 					doctorAni.gameObject.SetActive(false);
 					nurseAni.gameObject.SetActive(false);
@@ -87,7 +87,7 @@ public class Ambulanceman : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Clearing flag and flag02 lets a repeated call replay both legs; control stays off until the
+	/// Clearing hasArrived and hasReturned lets a repeated call replay both legs; control stays off until the
 	/// return leg ends.
 	/// </summary>
 	public void AmbulancemanMove(){
@@ -101,8 +101,8 @@ public class Ambulanceman : MonoBehaviour {
 		nursePath.Spline=nursePath_go;
 		doctorPath.Spline=doctorPath_go;
 		isGo=true;
-		flag=false;
-		flag02=false;
+		hasArrived=false;
+		hasReturned=false;
 		UI_Game.instance.ActiveMask();
 
 	}
