@@ -13,7 +13,7 @@ public class Arrow : MonoBehaviour
 	[HideInInspector]
 	public Vector3[] initScales;
 	private MeshRenderer mr;
-	private Transform test;
+	private Transform arrow2;
 
 	void Awake()
 	{
@@ -38,14 +38,14 @@ public class Arrow : MonoBehaviour
 		// Overwrites the localPosition set a few lines above.
 		mTransform.localPosition = initPoses[0];
 		mTransform.localScale = initScales[0];
-		test = mTransform.FindChild("Arrow2");
+		arrow2 = mTransform.FindChild("Arrow2");
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
 		// Zeroing roll each frame keeps Arrow2 upright while its parent turns.
-		test.eulerAngles = new Vector3(test.eulerAngles.x, test.eulerAngles.y, 0);
+		arrow2.eulerAngles = new Vector3(arrow2.eulerAngles.x, arrow2.eulerAngles.y, 0);
 		if(!target) {
 			mr.enabled = false;
 		} else {
