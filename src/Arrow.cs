@@ -68,7 +68,7 @@ public class Arrow : MonoBehaviour
 			where n.StartsWith("a")
 				orderby n descending
 				select n;
-		foreach (var  item in (IOrderedEnumerable<string>)results) {
+		foreach (var  item in results) {
 			Debug.Log(item);
 		}
 	}
