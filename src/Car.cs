@@ -37,13 +37,13 @@ public class Car : MonoBehaviour {
 		GetComponent<Rigidbody>().centerOfMass=targetMassCenter;
 	}
 
-	float temp;
+	float pitchAngle;
 	void Update () 
 	{  
-		// temp maps pitch into -180..180 but is not read anywhere else here.
-		temp=mTransform.localEulerAngles.x;
-		if(temp>180){
-			temp-=360;
+		// pitchAngle maps pitch into -180..180 but is not read anywhere else here.
+		pitchAngle=mTransform.localEulerAngles.x;
+		if(pitchAngle>180){
+			pitchAngle-=360;
 		}
 
 		// centerOfMass is applied again each frame as well as in Start.
