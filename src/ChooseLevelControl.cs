@@ -14,9 +14,9 @@ public class ChooseLevelControl : MonoBehaviour
 	private int currentPage;
 	
 	private Vector3 begin;
-	private Vector3 tempPos;
+	private Vector3 pagesStartPos;
 	private bool isTouch;
-	private float deltaTime=0.05f;
+	private float pressTime=0.05f;
 	
 	public tk2dUIItem b_Goback;
 	public tk2dUIItem b_MoreGame;
@@ -50,15 +50,15 @@ public class ChooseLevelControl : MonoBehaviour
 		
 		if(Input.GetMouseButtonDown(0)){
 			begin=Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			tempPos=pagesParent.transform.position;
+			pagesStartPos=pagesParent.transform.position;
 			isTouch=true; //判断是否是按着...
-			// deltaTime measures how long the press lasts, so a quick swipe can be told from a
+			// pressTime measures how long the press lasts, so a quick swipe can be told from a
 			// slow drag.
-			deltaTime=0;
+			pressTime=0;
 		}
 		if(isTouch){
 			// The pages follow the pointer's world x offset from where the press began.
-			pagesParent.transform.position=new Vector3(tempPos.x+(Camera.main.ScreenToWorldPoint(Input.mousePosition).x-begin.x),0,0);
+			pagesParent.transform.position=new Vector3(pagesStartPos.x+(Camera.main.ScreenToWorldPoint(Input.mousePosition).x-begin.x),0,0);
 			
 			// The highlighted dot follows the page closest to x = 0 during the drag.
 			dots[currentPage].spriteId=dots[currentPage].GetSpriteIdByName("DarkDot");
@@ -66,7 +66,7 @@ public class ChooseLevelControl : MonoBehaviour
 			currentPage=GetCurrentPage();
 			
 			dots[currentPage].spriteId=dots[currentPage].GetSpriteIdByName("LightDot");
-			deltaTime+=Time.deltaTime;
+			pressTime+=Time.deltaTime;
 		}
 		
 		if(Input.GetMouseButtonUp(0)){
@@ -74,7 +74,7 @@ public class ChooseLevelControl : MonoBehaviour
 			
 			// A page flips only on a press of 0.3 s or less moved more than 0.5 world units;
 			// otherwise it snaps to the current page.
-			if(deltaTime<=0.3f ){
+			if(pressTime<=0.3f ){
 				float pan=Camera.main.ScreenToWorldPoint(Input.mousePosition).x-begin.x;
 				if(pan>0.5f){
 					PrePage();
