@@ -20,13 +20,13 @@ public class CraneJib : MonoBehaviour {
 		if (isActive) {
 			// dir sets the turning direction; -1 rotates toward negative x.
 			mTransform.Rotate (Vector3.right * speed * Time.deltaTime * dir);
-			float xx = mTransform.localEulerAngles.x;
+			float angleX = mTransform.localEulerAngles.x;
 			// Euler angles read back in 0..360, so 180 or more is shifted negative before
 			// clamping; e.g. 350 becomes -10.
 			if (mTransform.localEulerAngles.x >= 180) {
-				xx = mTransform.localEulerAngles.x - 360;
+				angleX = mTransform.localEulerAngles.x - 360;
 			}
-			mTransform.localEulerAngles = new Vector3 (Mathf.Clamp (xx, minRotation_x, maxRotation_x), 0, 0);
+			mTransform.localEulerAngles = new Vector3 (Mathf.Clamp (angleX, minRotation_x, maxRotation_x), 0, 0);
 			mTransform.localEulerAngles = new Vector3(mTransform.localEulerAngles.x, 0, 0);
 		}
 	}
