@@ -8,7 +8,7 @@ public class CraneJibControlSlider : MonoBehaviour
 	private Shovels shovels;
 	private tk2dUIScrollbar craneJibControlTs;
 
-	private float temp03;
+	private float jibAngle;
 	private float aaa;
 	void Awake()
 	{
@@ -21,23 +21,23 @@ public class CraneJibControlSlider : MonoBehaviour
 		// The slider's range covers the full crane angle span; Value 0 maps to maxRotation_x.
 		craneJibD_value = Mathf.Abs (craneJib.maxRotation_x - craneJib.minRotation_x);
 		craneJibControlTs=gameObject.GetComponent<tk2dUIScrollbar>();
-		float f1 = Mathf.Abs (craneJib.transform.localEulerAngles.x - craneJib.maxRotation_x);
-		f1 = f1 / craneJibD_value;
-		craneJibControlTs.Value = f1;
-		temp03 = Mathf.DeltaAngle (0, craneJib.transform.localEulerAngles.x);
+		float sliderValue = Mathf.Abs (craneJib.transform.localEulerAngles.x - craneJib.maxRotation_x);
+		sliderValue = sliderValue / craneJibD_value;
+		craneJibControlTs.Value = sliderValue;
+		jibAngle = Mathf.DeltaAngle (0, craneJib.transform.localEulerAngles.x);
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		float f1 = 0;
+		float targetAngle = 0;
 		// Value 0 gives maxRotation_x and Value 1 gives maxRotation_x minus the span.
-		f1 = craneJib.maxRotation_x - craneJibD_value * craneJibControlTs.Value;
+		targetAngle = craneJib.maxRotation_x - craneJibD_value * craneJibControlTs.Value;
 		
-		// The angle moves at most 35 degrees per second toward the slider value; temp03 starts at
+		// The angle moves at most 35 degrees per second toward the slider value; jibAngle starts at
 		// the jib's angle, so the first frames move on from where it stands.
-		temp03 = Mathf.MoveTowards(temp03,f1,Time.deltaTime*35);
+		jibAngle = Mathf.MoveTowards(jibAngle,targetAngle,Time.deltaTime*35);
 		
-		craneJib.transform.localEulerAngles = new Vector3 (temp03, craneJib.transform.localEulerAngles.y, craneJib.transform.localEulerAngles.z);
+		craneJib.transform.localEulerAngles = new Vector3 (jibAngle, craneJib.transform.localEulerAngles.y, craneJib.transform.localEulerAngles.z);
 	}
 }
