@@ -132,16 +132,16 @@ public class GameMain : MonoBehaviour {
 		gasButton.GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 1);
 		
 		// The toggle picks the direction: on drives forward, and off reverses at the same torque.
-		int d = 1;
+		int direction = 1;
 		
 		if (!TierodButton.IsOn) 
 		{
-			d = -1;		
+			direction = -1;		
 		}
 		
 		
-		carTarget.wfr.motorTorque = d * carTarget.maxMoto;
-		carTarget.wfl.motorTorque = d * carTarget.maxMoto;
+		carTarget.wfr.motorTorque = direction * carTarget.maxMoto;
+		carTarget.wfl.motorTorque = direction * carTarget.maxMoto;
 		
 		// The flag makes sure the sound starts once per press cycle and not on every button-down.
 		if(!isMotoSoundPlaying)
@@ -190,16 +190,16 @@ public class GameMain : MonoBehaviour {
 		{
 			GameData.gameTime -= Time.deltaTime;
 
-			int t = (int)GameData.gameTime;
+			int shownSeconds = (int)GameData.gameTime;
 			
 			// The shown time is clamped at 0, but gameTime itself can go negative. Example: -0.4
 			// becomes 0, shown as "Time:0s".
-			if (t < 0) 
+			if (shownSeconds < 0) 
 			{
-				t = 0;	
+				shownSeconds = 0;	
 			}
 			
-			Timetext.text = "Time:" + t.ToString()+"s";
+			Timetext.text = "Time:" + shownSeconds.ToString()+"s";
 			Timetext.Commit ();
 		}
 
