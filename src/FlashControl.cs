@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class FlashControl : MonoBehaviour {
 
-	int i = 5;
+	int frame = 5;
 	public int FlashSpeed = 10;
 	// Use this for initialization
 	void Start () {
@@ -16,18 +16,18 @@ public class FlashControl : MonoBehaviour {
 	{
 		// With FlashSpeed 10, frame 0 hides the renderer and frame 5 shows it, which gives 5
 		// frames off and 5 frames on.
-		if(i == 0)
+		if(frame == 0)
 		{
 			gameObject.GetComponent<Renderer>().enabled = false;
 		}
-		else if(i == FlashSpeed/2)
+		else if(frame == FlashSpeed/2)
 		{
 			gameObject.GetComponent<Renderer>().enabled = true;
 
 		}
-		i++;
-		// Keeps i in the range 0 to FlashSpeed-1. FlashSpeed must be positive, because zero makes
+		frame++;
+		// Keeps frame in the range 0 to FlashSpeed-1. FlashSpeed must be positive, because zero makes
 		// this a division by zero.
-		i %= FlashSpeed;
+		frame %= FlashSpeed;
 	}
 }
