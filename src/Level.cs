@@ -124,7 +124,7 @@ public class Level : MonoBehaviour
                 SelectCars.instance.isMove = true;
 
                 // Levels 1 to 5 each have their own preview car. If the chosen car is not the one
-                // shown, it fades out, the new one fades in, and then Aa loads. "fiveCar" is saved
+                // shown, it fades out, the new one fades in, and then FadeInComplete loads. "fiveCar" is saved
                 // so the next Select start shows this car.
                 if(levelIndex <= 5 && MyGameManager.GetInstance().curFiveCarIndex != MyGameManager.GetInstance().curLevel)
                 {
@@ -138,9 +138,9 @@ public class Level : MonoBehaviour
         }
 
         /// <summary>
-        /// Aa runs when FadeIn completes.
+        /// FadeInComplete runs when FadeIn completes.
         /// </summary>
-        private void Aa()
+        private void FadeInComplete()
         {
                 MyGameManager.GetInstance().GotoLoadingScene();
         }
@@ -151,7 +151,7 @@ public class Level : MonoBehaviour
                 Holoville.HOTween.HOTween.To(MyGameManager.GetInstance().fiveCars[MyGameManager.GetInstance().curLevel - 1].GetComponent<tk2dSprite>(), 1.0f,
                         new Holoville.HOTween.TweenParms().
                         Prop("color", Color.white).
-                        OnComplete(Aa));
+                        OnComplete(FadeInComplete));
         }
 
         private void FadeOut()
