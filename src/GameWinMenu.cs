@@ -42,36 +42,36 @@ public class GameWinMenu : MonoBehaviour {
 	/// </summary>
 	void SaveGrade()
 	{
-		int level = 0;
+		int grade = 0;
 		if (GameData.gameTime >= GameData.winGold) {
-			level = 3;		
+			grade = 3;		
 		}
 		else if (GameData.gameTime >= GameData.winGilver) {
-			level = 2;		
+			grade = 2;		
 		}
 		else if(GameData.gameTime >= GameData.winCopper)
 		{
-			level = 1;
+			grade = 1;
 		}
 		else
 		{
-			level = 0;
+			grade = 0;
 		}
 		// Debug builds save under a separate key prefix, so their grades never mix with real ones.
 		if (GameData.isDebugVersioin)
 		{
 			// 当前成绩 大于保存成绩
-			if(level > PlayerPrefs.GetInt("DebugLevel"+GameData.currentLevel,-1))
+			if(grade > PlayerPrefs.GetInt("DebugLevel"+GameData.currentLevel,-1))
 			{
 				// 如果等级大于存档等级 刷新存档
-				PlayerPrefs.SetInt("DebugLevel"+GameData.currentLevel,level);
+				PlayerPrefs.SetInt("DebugLevel"+GameData.currentLevel,grade);
 			}
 		}
 		else{
-			if(level > PlayerPrefs.GetInt("Level"+GameData.currentLevel,-1))
+			if(grade > PlayerPrefs.GetInt("Level"+GameData.currentLevel,-1))
 			{
 				// 如果等级大于存档等级 刷新存档
-				PlayerPrefs.SetInt("Level"+GameData.currentLevel,level);
+				PlayerPrefs.SetInt("Level"+GameData.currentLevel,grade);
 			}
 		}
 	}
