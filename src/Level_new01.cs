@@ -50,10 +50,10 @@ public class Level_new01 : MonoBehaviour {
 	}
 
 	private void ShowGainStar(){
-		int level = PlayerPrefs.GetInt ("levelGainStar" + levelIndex, 0);
+		int gainStarNum = PlayerPrefs.GetInt ("levelGainStar" + levelIndex, 0);
 		// Stars are hidden from the top down: 1 keeps only the first star, and 3 or more shows all
 		// three.
-		switch (level) {
+		switch (gainStarNum) {
 		case 0:
 			gainStars[0].transform.localScale = Vector3.zero;
 			gainStars[1].transform.localScale = Vector3.zero;
