@@ -21,7 +21,7 @@ public class HelpControl : MonoBehaviour {
 	float deltaTime = 0;
 
 	private Vector3 begin;
-	private Vector3 tempPos;
+	private Vector3 pagesStartPos;
 
 	void OnEnable()
 	{
@@ -53,13 +53,13 @@ public class HelpControl : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0)) 
 		{
 			begin = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			tempPos = pagesParent.transform.position;
+			pagesStartPos = pagesParent.transform.position;
 			isTouch = true;
 			deltaTime = 0;
 		}
 		if (isTouch) 
 		{
-			pagesParent.transform.position = new Vector3(tempPos.x + (Camera.main.ScreenToWorldPoint(Input.mousePosition).x-begin.x),0,0);
+			pagesParent.transform.position = new Vector3(pagesStartPos.x + (Camera.main.ScreenToWorldPoint(Input.mousePosition).x-begin.x),0,0);
 			dots[currentPage].spriteId = dots[currentPage].GetSpriteIdByName("DarkDot");
 			// The highlighted dot follows whichever page is nearest x = 0 during the drag.
 			currentPage = GetCurrentPage ();
