@@ -78,9 +78,9 @@ public class GameTime : MonoBehaviour
         {
                 // The 3-second penalty does not check for a loss itself. The next tick sees
                 // gameTime <= 0, so 2 seconds left becomes -1 and the loss fires one second later.
-                GameObject temp = Instantiate(decreaseTimeObj) as GameObject;
-                temp.transform.parent = UI_Game.instance.gameObject.transform;
-                temp.transform.localPosition = Vector3.zero;
+                GameObject decreaseTimeInstance = Instantiate(decreaseTimeObj) as GameObject;
+                decreaseTimeInstance.transform.parent = UI_Game.instance.gameObject.transform;
+                decreaseTimeInstance.transform.localPosition = Vector3.zero;
 
                 gameTime -= 3;
 
