@@ -119,17 +119,17 @@ public class MyGameManager
 	/// Only "twi" and "facebook.katana" are handled, and only the Facebook branch opens anything.
 	/// Any other value does nothing.
 	/// </summary>
-	private void Shared(string drag)
+	private void Shared(string appName)
         {
                 string sbjectStr;
                 string info = "3D Car Parking Simulator Game"; //分享media
 
-                if (drag == "twi")
+                if (appName == "twi")
                 {
                         sbjectStr = "3D Car Parking Simulator Game"; //标题
                         info = "I'm about the play the new free mobile game called 3D Car Parking Simulator. It looks and plays amazing!" + "http://link.example/game";
                 }
-                else if(drag == "facebook.katana")
+                else if(appName == "facebook.katana")
                 {
                         sbjectStr = "3D Car Parking Simulator Game"; //标题
                         info = "Awesome I am about to play this free game called 3D Car Parking Simulator on my mobile device! It looks and plays amazing! Join me now!" + "http://link.example/game";
