@@ -269,7 +269,7 @@ public class Helicopter : MonoBehaviour
 
 		GameObject fx = Instantiate (Resources.Load ("boom")) as GameObject;
 		fx.transform.parent = mTransform;
-		fx.transform.localPosition = new Vector3 (0, (float)1.44, 0);
+		fx.transform.localPosition = new Vector3 (0, 1.44f, 0);
 		fx.transform.localScale = Vector3.one;
 		fx.transform.localRotation = Quaternion.Euler (new Vector3 (90, 0, 0));
 
