@@ -7,7 +7,7 @@ public class RubbishBox : MonoBehaviour
     //是否显示过胜利界面，防止多次掉用
     bool isShowWin;
     //五星等级进球数量
-    int num;
+    int rubbishCount;
     //有10关了不一样
     int[] collectRubbishes = { 1,2,2,3,3,3,4,4,4,4,4,5,5,5,5,5,6,6,6,6,6,6,7,7,7,7,7,7,7,10 };
 
@@ -22,7 +22,7 @@ public class RubbishBox : MonoBehaviour
     {
         // isShowWin fires ShowWin only once, 0.5 s later; pieces leaving the box before then do
         // not cancel it.
-        if (num >= collectRubbishes[MyGameManager.GetInstance().curLevel - 1] && !isShowWin)
+        if (rubbishCount >= collectRubbishes[MyGameManager.GetInstance().curLevel - 1] && !isShowWin)
         {
             isShowWin = true;
             Invoke("ShowWin", 0.5f);
@@ -33,7 +33,7 @@ public class RubbishBox : MonoBehaviour
     {
         if (other.tag == "Rubbish")
         {
-            num += 1;
+            rubbishCount += 1;
             Debug.Log(other.name);
         }
     }
@@ -46,7 +46,7 @@ public class RubbishBox : MonoBehaviour
     {
         if (other.tag == "Rubbish")
         {
-            num -= 1;
+            rubbishCount -= 1;
         }
 
     }
