@@ -10,7 +10,7 @@ public class SelectCars : MonoBehaviour
 {
     int carsCount;
     Vector3 lastTouchPos;
-    bool flag;
+    bool isDragging;
     public bool isMove;
     int curPage = 1;
     Transform mTransform;
@@ -53,16 +53,16 @@ public class SelectCars : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            flag = true;
+            isDragging = true;
           
             lastTouchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            isDragging = false;
           
         }
-        if (flag)
+        if (isDragging)
         {
             // offset is start minus current, so dragging left gives a positive x and goes to the
             // next page.
@@ -71,8 +71,8 @@ public class SelectCars : MonoBehaviour
             {
                 if (curPage < carsCount)
                 {
-                    // Clearing flag ends the drag so one swipe turns only one page.
-                    flag = false;
+                    // Clearing isDragging ends the drag so one swipe turns only one page.
+                    isDragging = false;
                     MoveLeft();
                 }
                 
@@ -81,7 +81,7 @@ public class SelectCars : MonoBehaviour
             {
                 if (curPage > 1)
                 {
-                    flag = false;
+                    isDragging = false;
                     MoveRight();
                 }
               
