@@ -8,7 +8,7 @@ public class Select02 : MonoBehaviour
 
         public GameObject[] fiveCars;
 
-        private GameObject curCar2Five;
+        private GameObject curFiveCar;
 
         private int fiveCarCount = 0;
 
@@ -37,11 +37,11 @@ public class Select02 : MonoBehaviour
                 // The fades do nothing when no cars are assigned.
                 if(fiveCarCount > 0)
 	        {
-		        curCar2Five.GetComponentInChildren<tk2dSprite>().color = new Color(
+		        curFiveCar.GetComponentInChildren<tk2dSprite>().color = new Color(
 		        oldColor.r, oldColor.g, oldColor.b, 0.0f);
 
 		        Holoville.HOTween.HOTween.To(
-		                curCar2Five.GetComponentInChildren<tk2dSprite>(), 1.0f,
+		                curFiveCar.GetComponentInChildren<tk2dSprite>(), 1.0f,
 		                new Holoville.HOTween.TweenParms().Prop("color", oldColor));
 	        }
         }
@@ -51,7 +51,7 @@ public class Select02 : MonoBehaviour
                 if(fiveCarCount > 0)
 	        {
 		        Holoville.HOTween.HOTween.To(
-		        curCar2Five.GetComponentInChildren<tk2dSprite>(), 1.0f,
+		        curFiveCar.GetComponentInChildren<tk2dSprite>(), 1.0f,
 		        new Holoville.HOTween.TweenParms().Prop("color", new Color(
 		        oldColor.r, oldColor.g, oldColor.b, 0.0f)));
 	        }
@@ -85,7 +85,7 @@ public class Select02 : MonoBehaviour
 	                }
 	        }
 
-	        curCar2Five = fiveCars[curFiveCarIndex - 1];
+	        curFiveCar = fiveCars[curFiveCarIndex - 1];
 
 	        // "this." is needed because the local variable hides the field.
 	        this.curFiveCarIndex = curFiveCarIndex;
