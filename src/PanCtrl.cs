@@ -8,8 +8,8 @@ public class PanCtrl : MonoBehaviour {
 	public float angle;
 	private float nowAngle;
 	private Vector2 panCenter;
-	private Vector2 cPoint;
-	private Vector2 sPoint;
+	private Vector2 currentPoint;
+	private Vector2 lastPoint;
 	public Camera UIcamera;
 	private bool isTouch = false;
 	private int fId;
@@ -55,9 +55,9 @@ public class PanCtrl : MonoBehaviour {
 					nowTouch = tempTouch;
 					
 					fint = i;
-					cPoint.Set(nowTouch.position.x,nowTouch.position.y);
-					cPoint = cPoint-panCenter;
-					sPoint = cPoint;
+					currentPoint.Set(nowTouch.position.x,nowTouch.position.y);
+					currentPoint = currentPoint-panCenter;
+					lastPoint = currentPoint;
 					break;
 				}
 			}
@@ -75,28 +75,28 @@ public class PanCtrl : MonoBehaviour {
 		if(isTouch == true) {
 			foreach(Touch t in Input.touches){
 				if(t.fingerId == fId) {
-					cPoint = t.position;
+					currentPoint = t.position;
 				}
 			}
-			cPoint = cPoint-panCenter;
-			int inverse = 0;
+			currentPoint = currentPoint-panCenter;
+			int turnSign = 0;
 			// The sign of the step comes from the cross product of the old and new vectors
 			// (anticlockwise is positive), and Vector2.Angle supplies the size. Example: moving
 			// from (10,0) to (10,10) adds +45 degrees.
-			float aL = sPoint.x*cPoint.y;
-			float sA = sPoint.y*cPoint.x;
-			if(aL>sA) {
-				inverse = 1;
+			float lastXCurrentY = lastPoint.x*currentPoint.y;
+			float lastYCurrentX = lastPoint.y*currentPoint.x;
+			if(lastXCurrentY>lastYCurrentX) {
+				turnSign = 1;
 			}else {
-				inverse = -1;
+				turnSign = -1;
 			}
 
-			nowAngle = inverse * (Vector2.Angle(cPoint,sPoint));
+			nowAngle = turnSign * (Vector2.Angle(currentPoint,lastPoint));
 			angle = angle+nowAngle;
 			nowAngle = 0;
 			// Angles are accumulated per frame, so turning several times can go past 180, up to
 			// maxSteer.
-			sPoint = cPoint;
+			lastPoint = currentPoint;
 			
 			if(angle > maxSteer) {
 				angle = maxSteer;
