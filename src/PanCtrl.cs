@@ -18,7 +18,7 @@ public class PanCtrl : MonoBehaviour {
 	public float backSpeed = 50;
 	private tk2dSprite sprite;
 
-	private int fint = -1;
+	private int touchIndex = -1;
 	// Use this for initialization
 	void Start () {
 		// Centre is read once in screen pixels, so moving the wheel later leaves it stale.
@@ -38,14 +38,14 @@ public class PanCtrl : MonoBehaviour {
 			return;
 		}
 		RaycastHit hit;
-		Ray nRay;
+		Ray touchRay;
 		bool isHit = false;
 
 		if(isTouch == false) {
 			for(int i = 0; i < Input.touchCount;i ++){
 				Touch tempTouch = Input.GetTouch(i);
-				nRay = UIcamera.ScreenPointToRay(tempTouch.position);
-				isHit = GetComponent<Collider>().Raycast(nRay,out hit,100000000);
+				touchRay = UIcamera.ScreenPointToRay(tempTouch.position);
+				isHit = GetComponent<Collider>().Raycast(touchRay,out hit,100000000);
 				// A finger is captured only on the frame it touches down on the wheel collider;
 				// its fingerId is then tracked.
 				if(isHit &&tempTouch.phase == TouchPhase.Began){
@@ -54,7 +54,7 @@ public class PanCtrl : MonoBehaviour {
 					fId = tempTouch.fingerId;
 					nowTouch = tempTouch;
 					
-					fint = i;
+					touchIndex = i;
 					currentPoint.Set(nowTouch.position.x,nowTouch.position.y);
 					currentPoint = currentPoint-panCenter;
 					lastPoint = currentPoint;
