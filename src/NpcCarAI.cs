@@ -493,9 +493,9 @@ public class NpcCarAI : MonoBehaviour
                     }
                     // At the end of the spline the junction cube chooses the next road; with no
                     // cube, or none returned, the car starts over on the same spline.
-                    var t = nowTrafficCube == null ? null : nowTrafficCube.ReturnCanUseRoad(trafficWay, currentRoadLaneState, false);
-                    if (t != null && t.Count >= 1)
-                        trafficWay = t[UnityEngine.Random.Range(0, t.Count * 100) % t.Count];
+                    var canUseRoads = nowTrafficCube == null ? null : nowTrafficCube.ReturnCanUseRoad(trafficWay, currentRoadLaneState, false);
+                    if (canUseRoads != null && canUseRoads.Count >= 1)
+                        trafficWay = canUseRoads[UnityEngine.Random.Range(0, canUseRoads.Count * 100) % canUseRoads.Count];
                     nowTargetNumber = 0;
                 }
                 else
