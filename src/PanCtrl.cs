@@ -8,8 +8,8 @@ public class PanCtrl : MonoBehaviour {
 	public float angle;
 	private float nowAngle;
 	private Vector2 panCenter;
-	private Vector2 cPoint;
-	private Vector2 sPoint;
+	private Vector2 currentPoint;
+	private Vector2 lastPoint;
 	public Camera UIcamera;
 	private bool isTouch = false;
 	private int fId;
@@ -18,7 +18,7 @@ public class PanCtrl : MonoBehaviour {
 	public float backSpeed = 50;
 	private tk2dSprite sprite;
 
-	private int fint = -1;
+	private int touchIndex = -1;
 	// Use this for initialization
 	void Start () {
 		// Centre is read once in screen pixels, so moving the wheel later leaves it stale.
@@ -38,14 +38,14 @@ public class PanCtrl : MonoBehaviour {
 			return;
 		}
 		RaycastHit hit;
-		Ray nRay;
+		Ray touchRay;
 		bool isHit = false;
 
 		if(isTouch == false) {
 			for(int i = 0; i < Input.touchCount;i ++){
 				Touch tempTouch = Input.GetTouch(i);
-				nRay = UIcamera.ScreenPointToRay(tempTouch.position);
-				isHit = GetComponent<Collider>().Raycast(nRay,out hit,100000000);
+				touchRay = UIcamera.ScreenPointToRay(tempTouch.position);
+				isHit = GetComponent<Collider>().Raycast(touchRay,out hit,100000000);
 				// A finger is captured only on the frame it touches down on the wheel collider;
 				// its fingerId is then tracked.
 				if(isHit &&tempTouch.phase == TouchPhase.Began){
@@ -54,10 +54,10 @@ public class PanCtrl : MonoBehaviour {
 					fId = tempTouch.fingerId;
 					nowTouch = tempTouch;
 					
-					fint = i;
-					cPoint.Set(nowTouch.position.x,nowTouch.position.y);
-					cPoint = cPoint-panCenter;
-					sPoint = cPoint;
+					touchIndex = i;
+					currentPoint.Set(nowTouch.position.x,nowTouch.position.y);
+					currentPoint = currentPoint-panCenter;
+					lastPoint = currentPoint;
 					break;
 				}
 			}
@@ -75,28 +75,28 @@ public class PanCtrl : MonoBehaviour {
 		if(isTouch == true) {
 			foreach(Touch t in Input.touches){
 				if(t.fingerId == fId) {
-					cPoint = t.position;
+					currentPoint = t.position;
 				}
 			}
-			cPoint = cPoint-panCenter;
-			int inverse = 0;
+			currentPoint = currentPoint-panCenter;
+			int turnSign = 0;
 			// The sign of the step comes from the cross product of the old and new vectors
 			// (anticlockwise is positive), and Vector2.Angle supplies the size. Example: moving
 			// from (10,0) to (10,10) adds +45 degrees.
-			float aL = sPoint.x*cPoint.y;
-			float sA = sPoint.y*cPoint.x;
-			if(aL>sA) {
-				inverse = 1;
+			float lastXCurrentY = lastPoint.x*currentPoint.y;
+			float lastYCurrentX = lastPoint.y*currentPoint.x;
+			if(lastXCurrentY>lastYCurrentX) {
+				turnSign = 1;
 			}else {
-				inverse = -1;
+				turnSign = -1;
 			}
 
-			nowAngle = inverse * (Vector2.Angle(cPoint,sPoint));
+			nowAngle = turnSign * (Vector2.Angle(currentPoint,lastPoint));
 			angle = angle+nowAngle;
 			nowAngle = 0;
 			// Angles are accumulated per frame, so turning several times can go past 180, up to
 			// maxSteer.
-			sPoint = cPoint;
+			lastPoint = currentPoint;
 			
 			if(angle > maxSteer) {
 				angle = maxSteer;
