@@ -10,7 +10,7 @@ public class ShovelsControlSlider : MonoBehaviour
 	//shovels
 	private tk2dUIScrollbar shovelsControlTs;
 
-	private float temp03;
+	private float shovelAngle;
 	
 	
 	// Use this for initialization
@@ -26,11 +26,11 @@ public class ShovelsControlSlider : MonoBehaviour
 		shovelsControlTs = gameObject.GetComponent<tk2dUIScrollbar> ();
 
 		//反推值
-		float i = Mathf.Abs (shovels.transform.localEulerAngles.z - shovels.maxRotation_z);
+		float sliderValue = Mathf.Abs (shovels.transform.localEulerAngles.z - shovels.maxRotation_z);
 		// Gives the slider's starting Value from the current angle, measured from maxRotation_z.
-		i = i / shovelsD_value;
-		shovelsControlTs.Value = i;
-		temp03 = Mathf.DeltaAngle (0, shovels.transform.localEulerAngles.z);
+		sliderValue = sliderValue / shovelsD_value;
+		shovelsControlTs.Value = sliderValue;
+		shovelAngle = Mathf.DeltaAngle (0, shovels.transform.localEulerAngles.z);
 
 	}
 	
@@ -44,14 +44,14 @@ public class ShovelsControlSlider : MonoBehaviour
 			startVal = shovels.transform.localEulerAngles.z - 360;
 		}
 
-		float f1 = 0;
+		float targetAngle = 0;
 		// Value 0 gives maxRotation_z, the top of the shovel angle range.
-		f1 = shovels.maxRotation_z - shovelsD_value * shovelsControlTs.Value;
+		targetAngle = shovels.maxRotation_z - shovelsD_value * shovelsControlTs.Value;
 		
 		//底部铲子插进垃圾堆旋转的角度   采用平滑插值
-		temp03 = Mathf.MoveTowards (temp03, f1, Time.deltaTime * 35f);
+		shovelAngle = Mathf.MoveTowards (shovelAngle, targetAngle, Time.deltaTime * 35f);
 		//底部铲子插进垃圾堆旋转的角度   采用平滑插值
-		shovels.transform.localEulerAngles = new Vector3 (shovels.transform.localEulerAngles.x, shovels.transform.localEulerAngles.y, temp03);
+		shovels.transform.localEulerAngles = new Vector3 (shovels.transform.localEulerAngles.x, shovels.transform.localEulerAngles.y, shovelAngle);
 
 		float endVal = shovels.transform.localEulerAngles.z;
 		if (shovels.transform.localEulerAngles.z >= 180) {
