@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class SliderTouch : MonoBehaviour
 {
 
-    bool flag;
+    bool isDragging;
     bool isTween;
     Vector3 lastTouchPos;
     /// <summary>
@@ -28,25 +28,25 @@ public class SliderTouch : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            flag = true;
+            isDragging = true;
             isTween = false;
             lastTouchPos = Input.mousePosition;
            
         }
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            isDragging = false;
             isTween = true;
             tweenTime = 0;
 
         }
-        if (flag)
+        if (isDragging)
         {
-            Vector3 url = Input.mousePosition;
+            Vector3 mousePos = Input.mousePosition;
             // lastTouchPos moves every frame, so offsetPos is the last frame's movement in screen
             // pixels, not the whole drag.
-            offsetPos = lastTouchPos - url;
-            lastTouchPos = url;
+            offsetPos = lastTouchPos - mousePos;
+            lastTouchPos = mousePos;
            
         }
         else if (isTween)
