@@ -4,11 +4,11 @@ public class Test01 : MonoBehaviour
 {
     public GameObject obj;
     public Car car;
-    Vector3 aa;
+    Vector3 startPos;
     // Use this for initialization
     void Start()
     {
-        aa = transform.position;
+        startPos = transform.position;
     }
 
     // Update is called once per frame

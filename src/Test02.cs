@@ -3,12 +3,12 @@ using UnityEngine;
 public class Test02 : MonoBehaviour
 {
     public Car car;
-    Vector3 aa;
+    Vector3 startPos;
     public GameObject ooo;
     // Use this for initialization
     void Start()
     {
-        aa = transform.position;
+        startPos = transform.position;
     }
 
     // Update is called once per frame
