@@ -22,10 +22,10 @@ public class StopStage : MonoBehaviour
 				if (!winOver && !GameData.isGameOver) {
 						// The car must have stayed in both cubes for over 1 s.
 						if (cube1.time > 1.0f && cube2.time > 1.0f) {
-								// Euler angles run 0 to 360, so 350 against 5 gives 345; k above
+								// Euler angles run 0 to 360, so 350 against 5 gives 345; angleDiff above
 								// 340 also counts as within 20 degrees.
-								float k = Mathf.Abs (transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
-								if (k < 20 || k > 340) {
+								float angleDiff = Mathf.Abs (transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
+								if (angleDiff < 20 || angleDiff > 340) {
 										// winOver makes the win menu appear only once.
 										winOver = true;
 										GameData.isStop = true;
