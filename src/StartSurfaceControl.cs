@@ -94,16 +94,16 @@ public class StartSurfaceControl : MonoBehaviour {
                 GameData.isEnglisgVersion = false;
             // Default 2 means sound is on when nothing is saved; any stored value above 1.001
             // counts as on, e.g. 2 is on and 1 is off.
-            float val1 = PlayerPrefs.GetFloat("SoundValue", 2);
-            if (val1 > 1.001f)
+            float savedSound = PlayerPrefs.GetFloat("SoundValue", 2);
+            if (savedSound > 1.001f)
                 GameData.isOnSound = true;
             else
                 GameData.isOnSound = false;
             // Volume is always 1, whatever value was saved.
             GameData.soundValue = 1;
 		
-            float val2 = PlayerPrefs.GetFloat("BgmValue", 2);
-            if (val2 > 1.001f)
+            float savedBgm = PlayerPrefs.GetFloat("BgmValue", 2);
+            if (savedBgm > 1.001f)
                 GameData.isOnBgm = true;
             else
                 GameData.isOnBgm = false;
