@@ -6,7 +6,7 @@ using ExtensityMethodLibrary;
 /// </summary>
 public class Test04 : MonoBehaviour
 {
-    bool flag;
+    bool isDragging;
     Vector3 lastTouchPos;
     float speed01 = 5;
     float speed02 = 5;
@@ -99,7 +99,7 @@ public class Test04 : MonoBehaviour
                 // SliderTouchIsActive is also set.
                 if (MyGameManager.GetInstance().touchMove)
                 {
-                    flag = true;
+                    isDragging = true;
                 }
                
                 tweened = false;
@@ -111,20 +111,20 @@ public class Test04 : MonoBehaviour
                 // mid-gesture.
                 if (MyGameManager.GetInstance().touchMove)
                 {
-                    flag = true;
+                    isDragging = true;
                 }
               
             }
             else if (mTouch.phase == TouchPhase.Ended)
             {
-                flag = false;
+                isDragging = false;
                 tweened = true;
                 tweenTime = 0;
 
             }
 
         }
-        if (flag && MyGameManager.GetInstance().SliderTouchIsActive)
+        if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
             Vector3 url = Camera.main.ScreenToWorldPoint(mTouch.position);
             offset = lastTouchPos - url;
@@ -153,19 +153,19 @@ public class Test04 : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            flag = true;
+            isDragging = true;
             tweened = false;
             // This variant works in raw pixels, with factors 0.5 for yaw and 0.1 for pitch.
             lastTouchPos = Input.mousePosition;
         }
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            isDragging = false;
             tweened = true;
             tweenTime = 0;
 
         }
-        if (flag && MyGameManager.GetInstance().SliderTouchIsActive)
+        if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
             Vector3 url = Input.mousePosition;
             offset = lastTouchPos - url;
@@ -196,28 +196,28 @@ public class Test04 : MonoBehaviour
         {
             if (MyGameManager.GetInstance().touchMove)
             {
-                flag = true;
+                isDragging = true;
             }
             tweened = false;
             lastTouchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
-        // Each held frame raises flag again, so a press made while touchMove was off starts
+        // Each held frame raises isDragging again, so a press made while touchMove was off starts
         // dragging once it turns on.
         if (Input.GetMouseButton(0))
         {
             if (MyGameManager.GetInstance().touchMove)
             {
-                flag = true;
+                isDragging = true;
             }
         }
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            isDragging = false;
             tweened = true;
             tweenTime = 0;
 
         }
-        if (flag && MyGameManager.GetInstance().SliderTouchIsActive)
+        if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
             Vector3 url = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // Stored in the field so the glide after release continues the last frame's motion.
