@@ -54,9 +54,9 @@ public class Test04 : MonoBehaviour
             }
             else if (mTouch.phase == TouchPhase.Moved)
             {
-                Vector3 url = Camera.main.ScreenToWorldPoint(mTouch.position);
-                offset = lastTouchPos - url;
-                lastTouchPos = url;
+                Vector3 touchPos = Camera.main.ScreenToWorldPoint(mTouch.position);
+                offset = lastTouchPos - touchPos;
+                lastTouchPos = touchPos;
                 SmoothFollow_C.instance.modify_y -= offset.x * speed01 * 2;
                 SmoothFollow_C.instance.modify_x += offset.y * speed02 * 2;
                 SmoothFollow_C.instance.modify_x = Mathf.Clamp(SmoothFollow_C.instance.modify_x, 10, 80);
@@ -126,9 +126,9 @@ public class Test04 : MonoBehaviour
         }
         if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
-            Vector3 url = Camera.main.ScreenToWorldPoint(mTouch.position);
-            offset = lastTouchPos - url;
-            lastTouchPos = url;
+            Vector3 touchPos = Camera.main.ScreenToWorldPoint(mTouch.position);
+            offset = lastTouchPos - touchPos;
+            lastTouchPos = touchPos;
             SmoothFollow_C.instance.modify_y -= offset.x * speed01 * 2;
             SmoothFollow_C.instance.modify_x += offset.y * speed02 * 2;
             SmoothFollow_C.instance.modify_x = Mathf.Clamp(SmoothFollow_C.instance.modify_x, 10, 80);
@@ -167,9 +167,9 @@ public class Test04 : MonoBehaviour
         }
         if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
-            Vector3 url = Input.mousePosition;
-            offset = lastTouchPos - url;
-            lastTouchPos = url;
+            Vector3 touchPos = Input.mousePosition;
+            offset = lastTouchPos - touchPos;
+            lastTouchPos = touchPos;
             SmoothFollow_C.instance.modify_y -= offset.x * 0.5f;
             SmoothFollow_C.instance.modify_x += offset.y * 0.1f;
             SmoothFollow_C.instance.modify_x = Mathf.Clamp(SmoothFollow_C.instance.modify_x, 10, 80);
@@ -219,10 +219,10 @@ public class Test04 : MonoBehaviour
         }
         if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
-            Vector3 url = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // Stored in the field so the glide after release continues the last frame's motion.
-            offset = lastTouchPos - url;
-            lastTouchPos = url;
+            offset = lastTouchPos - touchPos;
+            lastTouchPos = touchPos;
             SmoothFollow_C.instance.modify_y -= offset.x * speed01 ;
             SmoothFollow_C.instance.modify_x += offset.y * speed02;
             SmoothFollow_C.instance.modify_x = Mathf.Clamp(SmoothFollow_C.instance.modify_x, 10, 80);
