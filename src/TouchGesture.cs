@@ -9,7 +9,7 @@ public class TouchGesture : MonoBehaviour
     bool tweened;
     float tweenTime;
     public GameObject obj;
-    bool flag;
+    bool isDragging;
     Vector3 firstTouchPos;
     Vector3 curPos;
     Vector3 offsetPos;
@@ -32,20 +32,20 @@ public class TouchGesture : MonoBehaviour
     void TouchDir()
     {
         // A press while a drag is already active is ignored.
-        if (Input.GetMouseButtonDown(0)&&!flag)
+        if (Input.GetMouseButtonDown(0)&&!isDragging)
         {
-            flag = true;
+            isDragging = true;
             tweened = false;
             firstTouchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            isDragging = false;
             tweened = true;
             tweenTime = 0;
             aa = 2;
         }
-        if (flag)
+        if (isDragging)
         {
             curPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             offsetPos = firstTouchPos - curPos;
