@@ -24,41 +24,41 @@ public class TrafficCube : MonoBehaviour
         // Entries whose road was never assigned (or was cleared) are dropped at start, so later
         // lookups may read .road without null checks; the four lists are rebuilt the same way.
         List<RoadData> clearUpObj = new List<RoadData>();        
-        foreach (RoadData obj in up)
+        foreach (RoadData roadData in up)
         {
-            if (null != obj.road)
+            if (null != roadData.road)
             {
-                clearUpObj.Add(obj);
+                clearUpObj.Add(roadData);
             }
         }
         up = clearUpObj;
 
         List<RoadData> clearDownObj = new List<RoadData>();
-        foreach (RoadData obj in down)
+        foreach (RoadData roadData in down)
         {
-            if (null != obj.road)
+            if (null != roadData.road)
             {
-                clearDownObj.Add(obj);
+                clearDownObj.Add(roadData);
             }
         }
         down = clearDownObj;
 
         List<RoadData> clearRightObj = new List<RoadData>();
-        foreach (RoadData obj in right)
+        foreach (RoadData roadData in right)
         {
-            if (null != obj.road)
+            if (null != roadData.road)
             {
-                clearRightObj.Add(obj);
+                clearRightObj.Add(roadData);
             }
         }
         right = clearRightObj;
 
         List<RoadData> clearLeftObj = new List<RoadData>();
-        foreach (RoadData obj in left)
+        foreach (RoadData roadData in left)
         {
-            if (null != obj.road)
+            if (null != roadData.road)
             {
-                clearLeftObj.Add(obj);
+                clearLeftObj.Add(roadData);
             }
         }
         left = clearLeftObj;
