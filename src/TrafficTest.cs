@@ -371,13 +371,13 @@ public class TrafficTest : MonoBehaviour
     [ContextMenu("AddToTrafficCubeList")]
     public void AddToTrafficCubeList()
     {
-        TrafficCube[] curvySplines = this.gameObject.GetComponentsInChildren<TrafficCube>();
-        foreach(TrafficCube curvySpline in curvySplines)
+        TrafficCube[] childCubes = this.gameObject.GetComponentsInChildren<TrafficCube>();
+        foreach(TrafficCube trafficCube in childCubes)
         {
-            if (null == curvySpline || !curvySpline.gameObject.activeInHierarchy || trafficCubes.Contains(curvySpline))
+            if (null == trafficCube || !trafficCube.gameObject.activeInHierarchy || trafficCubes.Contains(trafficCube))
                 continue;
 
-            trafficCubes.Add(curvySpline);
+            trafficCubes.Add(trafficCube);
         }        
     }
 
