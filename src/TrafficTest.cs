@@ -80,7 +80,7 @@ public class TrafficTest : MonoBehaviour
     /// new random prefab is made; at maxCars only a parked car can be reused, so the live count
     /// stays capped. The cap is tested with ==, so carList must never grow past maxCars.
     /// </summary>
-    public void CreatCars(Vector3 f, Vector3 point, CurvySplineSegment sstarget, CarMakerPoint makePoint = null)
+    public void CreatCars(Vector3 forward, Vector3 point, CurvySplineSegment sstarget, CarMakerPoint makePoint = null)
     {
         if (UnityEngine.Random.Range(0.0f, 1.0f) > chance)
         {
@@ -125,7 +125,7 @@ public class TrafficTest : MonoBehaviour
             nowplice.trafficWay = sstarget.Spline;
 
             nowplice.nowTarget = sstarget.transform;
-            nowpoliceCar.transform.forward = f;
+            nowpoliceCar.transform.forward = forward;
             nowpoliceCar.transform.position = point;
 
             nowpoliceCar.SetActive(true);
@@ -151,7 +151,7 @@ public class TrafficTest : MonoBehaviour
         NpcCarAI finalCarNpcCarAI = finalCar.GetComponent<NpcCarAI>();
         finalCarNpcCarAI.trafficWay = sstarget.Spline;
         finalCarNpcCarAI.nowTarget = sstarget.transform;
-        finalCar.transform.forward = f;
+        finalCar.transform.forward = forward;
         finalCar.transform.position = point;
         finalCar.SetActive(true);
         finalCarNpcCarAI.InitBodyRender();
