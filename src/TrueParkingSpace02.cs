@@ -104,8 +104,8 @@ public class TrueParkingSpace02 : MonoBehaviour {
 								MyGameManager.GetInstance().isCanControll=false;
 								// Sideways offset between bay and car, passed to SweepCar together
 								// with the bay and workLength.
-								float poor=transform.position.x-UI_Game.instance.carTarget.gameObject.transform.position.x;
-								UI_Game.instance.carTarget.gameObject.GetComponent<SweepCar>().Test01(transform,workLength,poor);
+								float xOffset=transform.position.x-UI_Game.instance.carTarget.gameObject.transform.position.x;
+								UI_Game.instance.carTarget.gameObject.GetComponent<SweepCar>().Test01(transform,workLength,xOffset);
 								// Only the first two entries of objs are hidden, so objs needs at
 								// least two elements.
 								for(int i=0;i<2;i++){
@@ -141,8 +141,8 @@ public class TrueParkingSpace02 : MonoBehaviour {
 								Arrow.instanse.target=null;
 								isComplete=true;
 								MyGameManager.GetInstance().isCanControll=false;
-								float poor=transform.position.x-UI_Game.instance.carTarget.gameObject.transform.position.x;
-								UI_Game.instance.carTarget.gameObject.GetComponent<SweepCar>().Test01(transform,workLength,poor);
+								float xOffset=transform.position.x-UI_Game.instance.carTarget.gameObject.transform.position.x;
+								UI_Game.instance.carTarget.gameObject.GetComponent<SweepCar>().Test01(transform,workLength,xOffset);
 								for(int i=0;i<2;i++){
 									objs[i].transform.localScale=Vector3.zero;
 								}
