@@ -73,19 +73,19 @@ public class TrueParkingSpace02 : MonoBehaviour {
 					}else if(angle>=12 && angle<20  || angle >340 && angle<=348){
 						ji=0.1f;
 					}
-					float item;
+					float endValue;
 					if(angle + 20>360){
-						item=1;
+						endValue=1;
 					}else{
-						item=(angle-180)/(360-20-180);
+						endValue=(angle-180)/(360-20-180);
 					}
-					// The bar moves toward item - 0.3 + ji at 0.6 per second, so it fills
+					// The bar moves toward endValue - 0.3 + ji at 0.6 per second, so it fills
 					// gradually instead of jumping.
-					UI_Game.instance.progressBar.fillAmount=Mathf.MoveTowards(UI_Game.instance.progressBar.fillAmount,(item-0.3f+ji)
+					UI_Game.instance.progressBar.fillAmount=Mathf.MoveTowards(UI_Game.instance.progressBar.fillAmount,(endValue-0.3f+ji)
 					                                                          ,Time.deltaTime*0.6f);
 					// Completion is only checked once the bar has nearly reached its target,
 					// within 0.01.
-					if((Mathf.Abs(UI_Game.instance.progressBar.fillAmount-(item-0.3f+ji))<=0.01)){
+					if((Mathf.Abs(UI_Game.instance.progressBar.fillAmount-(endValue-0.3f+ji))<=0.01)){
 						angle 	 = Mathf.Abs(transform.eulerAngles.y-cube2.hitObject.transform.eulerAngles.y) ;
 						Debug.Log(angle);
 						// Win only when the yaw difference is within 20 degrees either way of
@@ -122,14 +122,14 @@ public class TrueParkingSpace02 : MonoBehaviour {
 					}else if(angle>=12 && angle<20  || angle >340 && angle<=348){
 						ji=0.1f;
 					}
-					float item;
+					float endValue;
 					if(angle <20){
-						item=1;
+						endValue=1;
 					}else{
-						item=(180-angle)/((360-20-180));
+						endValue=(180-angle)/((360-20-180));
 					}
-					UI_Game.instance.progressBar.fillAmount=Mathf.MoveTowards(UI_Game.instance.progressBar.fillAmount,item-0.3f+ji,Time.deltaTime*0.6f);
-					if((Mathf.Abs(UI_Game.instance.progressBar.fillAmount-(item-0.3f+ji))<=0.01)){
+					UI_Game.instance.progressBar.fillAmount=Mathf.MoveTowards(UI_Game.instance.progressBar.fillAmount,endValue-0.3f+ji,Time.deltaTime*0.6f);
+					if((Mathf.Abs(UI_Game.instance.progressBar.fillAmount-(endValue-0.3f+ji))<=0.01)){
 						float angle2 	 =Mathf.Abs(transform.eulerAngles.y-cube2.hitObject.transform.eulerAngles.y) ;
 						if(angle2<20 || angle2 > 360-20){
 							if(!isShowWin){
