@@ -6,7 +6,7 @@ using ExtensityMethodLibrary;
 /// </summary>
 public class Test04 : MonoBehaviour
 {
-    bool flag;
+    bool isDragging;
     Vector3 lastTouchPos;
     float speed01 = 5;
     float speed02 = 5;
@@ -54,9 +54,9 @@ public class Test04 : MonoBehaviour
             }
             else if (mTouch.phase == TouchPhase.Moved)
             {
-                Vector3 url = Camera.main.ScreenToWorldPoint(mTouch.position);
-                offset = lastTouchPos - url;
-                lastTouchPos = url;
+                Vector3 touchPos = Camera.main.ScreenToWorldPoint(mTouch.position);
+                offset = lastTouchPos - touchPos;
+                lastTouchPos = touchPos;
                 SmoothFollow_C.instance.modify_y -= offset.x * speed01 * 2;
                 SmoothFollow_C.instance.modify_x += offset.y * speed02 * 2;
                 SmoothFollow_C.instance.modify_x = Mathf.Clamp(SmoothFollow_C.instance.modify_x, 10, 80);
@@ -99,7 +99,7 @@ public class Test04 : MonoBehaviour
                 // SliderTouchIsActive is also set.
                 if (MyGameManager.GetInstance().touchMove)
                 {
-                    flag = true;
+                    isDragging = true;
                 }
                
                 tweened = false;
@@ -111,24 +111,24 @@ public class Test04 : MonoBehaviour
                 // mid-gesture.
                 if (MyGameManager.GetInstance().touchMove)
                 {
-                    flag = true;
+                    isDragging = true;
                 }
               
             }
             else if (mTouch.phase == TouchPhase.Ended)
             {
-                flag = false;
+                isDragging = false;
                 tweened = true;
                 tweenTime = 0;
 
             }
 
         }
-        if (flag && MyGameManager.GetInstance().SliderTouchIsActive)
+        if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
-            Vector3 url = Camera.main.ScreenToWorldPoint(mTouch.position);
-            offset = lastTouchPos - url;
-            lastTouchPos = url;
+            Vector3 touchPos = Camera.main.ScreenToWorldPoint(mTouch.position);
+            offset = lastTouchPos - touchPos;
+            lastTouchPos = touchPos;
             SmoothFollow_C.instance.modify_y -= offset.x * speed01 * 2;
             SmoothFollow_C.instance.modify_x += offset.y * speed02 * 2;
             SmoothFollow_C.instance.modify_x = Mathf.Clamp(SmoothFollow_C.instance.modify_x, 10, 80);
@@ -153,23 +153,23 @@ public class Test04 : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            flag = true;
+            isDragging = true;
             tweened = false;
             // This variant works in raw pixels, with factors 0.5 for yaw and 0.1 for pitch.
             lastTouchPos = Input.mousePosition;
         }
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            isDragging = false;
             tweened = true;
             tweenTime = 0;
 
         }
-        if (flag && MyGameManager.GetInstance().SliderTouchIsActive)
+        if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
-            Vector3 url = Input.mousePosition;
-            offset = lastTouchPos - url;
-            lastTouchPos = url;
+            Vector3 touchPos = Input.mousePosition;
+            offset = lastTouchPos - touchPos;
+            lastTouchPos = touchPos;
             SmoothFollow_C.instance.modify_y -= offset.x * 0.5f;
             SmoothFollow_C.instance.modify_x += offset.y * 0.1f;
             SmoothFollow_C.instance.modify_x = Mathf.Clamp(SmoothFollow_C.instance.modify_x, 10, 80);
@@ -196,33 +196,33 @@ public class Test04 : MonoBehaviour
         {
             if (MyGameManager.GetInstance().touchMove)
             {
-                flag = true;
+                isDragging = true;
             }
             tweened = false;
             lastTouchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
-        // Each held frame raises flag again, so a press made while touchMove was off starts
+        // Each held frame raises isDragging again, so a press made while touchMove was off starts
         // dragging once it turns on.
         if (Input.GetMouseButton(0))
         {
             if (MyGameManager.GetInstance().touchMove)
             {
-                flag = true;
+                isDragging = true;
             }
         }
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            isDragging = false;
             tweened = true;
             tweenTime = 0;
 
         }
-        if (flag && MyGameManager.GetInstance().SliderTouchIsActive)
+        if (isDragging && MyGameManager.GetInstance().SliderTouchIsActive)
         {
-            Vector3 url = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // Stored in the field so the glide after release continues the last frame's motion.
-            offset = lastTouchPos - url;
-            lastTouchPos = url;
+            offset = lastTouchPos - touchPos;
+            lastTouchPos = touchPos;
             SmoothFollow_C.instance.modify_y -= offset.x * speed01 ;
             SmoothFollow_C.instance.modify_x += offset.y * speed02;
             SmoothFollow_C.instance.modify_x = Mathf.Clamp(SmoothFollow_C.instance.modify_x, 10, 80);
