@@ -64,7 +64,7 @@ public class UI_Game : MonoBehaviour {
     /// True while a climb or descent is being held; Controller reads it every frame to spin the
     /// rotor up or let the craft level off.
     /// </summary>
-    bool flag;
+    bool isUpOrDownHeld;
 
     float pressUpAndDownTime;
     public bool isShowStudy;
@@ -197,7 +197,7 @@ public class UI_Game : MonoBehaviour {
             return;
         }
         Debug.Log("Gas Down");
-        flag = true;
+        isUpOrDownHeld = true;
         // UpSpeed holds one magnitude whose sign sets the direction; Abs keeps the size and makes
         // it positive for climbing.
         helicopter.UpSpeed = Mathf.Abs(helicopter.UpSpeed);
@@ -206,20 +206,20 @@ public class UI_Game : MonoBehaviour {
     {
         Debug.Log("OnGasUp");
 
-        flag = false;
+        isUpOrDownHeld = false;
 
     }
     void OnBackBtnDown02(tk2dButton source)
     {
         Debug.Log("Gas Down");
-        flag = true;
+        isUpOrDownHeld = true;
         helicopter.UpSpeed = -Mathf.Abs(helicopter.UpSpeed);
     }
     void OnBackBtnUp02(tk2dButton source)
     {
         Debug.Log("OnBackBtnUp02");
 
-        flag = false;
+        isUpOrDownHeld = false;
     }
     void OnBreakBtnDown02(tk2dButton source)
     {
@@ -227,14 +227,14 @@ public class UI_Game : MonoBehaviour {
         // Descending is only allowed while flying, so holding brake on the ground does nothing.
         if (helicopter.status == Helicopter.Status.Fly)
         {
-            flag = true;
+            isUpOrDownHeld = true;
             helicopter.UpSpeed = -Mathf.Abs(helicopter.UpSpeed);
         }
     }
     void OnBreakBtnUp02(tk2dButton source)
     {
         Debug.Log("OnBreakUp");
-        flag = false;
+        isUpOrDownHeld = false;
     }
 
 
@@ -283,7 +283,7 @@ public class UI_Game : MonoBehaviour {
 
     void Controller()
     {
-        if (flag)
+        if (isUpOrDownHeld)
         {
             // The rotor spins up at 0.3 per second, and lift is applied only after it reaches
             // maxAirscrewSpeed; from 0 with a max of 1 that takes about 3.3 s.
@@ -402,7 +402,7 @@ public class UI_Game : MonoBehaviour {
         upAndDownBtnPoint.transform.localPosition = Vector3.zero;
         isPressUpAndDownBtn = false;
 
-        flag = false;
+        isUpOrDownHeld = false;
     }
 
     void UpdateUpAndDownBtnPoint()
@@ -423,23 +423,23 @@ public class UI_Game : MonoBehaviour {
                     offsetY = -0.8f;
                 }
 
-                // Between -0.3 and 0.3 is a dead zone: flag keeps its last value, so a climb
+                // Between -0.3 and 0.3 is a dead zone: isUpOrDownHeld keeps its last value, so a climb
                 // continues until the button is released.
                 if (offsetY > 0.3f)
                 {
-                    flag = true;
+                    isUpOrDownHeld = true;
                     helicopter.UpSpeed = Mathf.Abs(helicopter.UpSpeed);
                 }
                 else if (offsetY < -0.3f)
                 {
                     if (helicopter.status == Helicopter.Status.Fly)
                     {
-                        flag = true;
+                        isUpOrDownHeld = true;
                         helicopter.UpSpeed = -Mathf.Abs(helicopter.UpSpeed);
                     }
                     else if (helicopter.status == Helicopter.Status.Land)
                     {
-                        flag = false;
+                        isUpOrDownHeld = false;
                     }
                 }
                 upAndDownBtnPoint.transform.localPosition = new Vector3(0, offsetY, 0);
