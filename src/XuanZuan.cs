@@ -52,8 +52,7 @@ public class XuanZuan : MonoBehaviour {
 		}
 		// Back near the start (TF 0.1): wheel tweens stop and the second bay is destroyed.
 		if(isForward&&!isBack&&aa.CurrentTF<=0.1f){
-			int wl=wheels.Length;
-			for(int i=wl,j=0;j<i;j++){
+			for(int i=wheels.Length,j=0;j<i;j++){
 				HOTween.Kill(wheels[j].transform);
 			}
 			Destroy(trueParkingSpace02);
