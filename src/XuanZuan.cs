@@ -41,9 +41,9 @@ public class XuanZuan : MonoBehaviour {
 			// The rubbish is reparented to the player's car so it moves with it.
 			rubbish.transform.parent=UI_Game.instance.carTarget.gameObject.transform;
 			BoxCollider[] boxs=rubbish.GetComponentsInChildren<BoxCollider>();
-			int boxl=boxs.Length;
-			if(boxl>0){
-				for(int i=0;i<boxl;i++){
+			int boxCount=boxs.Length;
+			if(boxCount>0){
+				for(int i=0;i<boxCount;i++){
 					// Low friction while being moved; Shou later raises it to 0.5.
 					boxs[i].material.dynamicFriction=0.1f;
 				}
@@ -62,9 +62,9 @@ public class XuanZuan : MonoBehaviour {
 	}
 	void Shou(){
 		BoxCollider[] boxs=rubbish.GetComponentsInChildren<BoxCollider>();
-		int boxl=boxs.Length;
-		if(boxl>0){
-			for(int i=0;i<boxl;i++){
+		int boxCount=boxs.Length;
+		if(boxCount>0){
+			for(int i=0;i<boxCount;i++){
 				boxs[i].material.dynamicFriction=0.5f;
 			}
 		}
