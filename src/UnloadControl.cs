@@ -74,9 +74,9 @@ public class UnloadControl : MonoBehaviour {
 	public void OnOpenCarriage(){
 		UI_Game.instance.sf.ChangeCameraByName("Camera1"); 
 		GameObject[] rubishBag = GameObject.FindGameObjectsWithTag ("Rubbish");
-		int objLength = rubishBag.Length;
-		if(objLength>0){
-			for(int i = 0;i<objLength;i++){
+		int rubbishCount = rubishBag.Length;
+		if(rubbishCount>0){
+			for(int i = 0;i<rubbishCount;i++){
 				BoxCollider box = rubishBag[i].GetComponent<BoxCollider>();
 				if(box){
 					// Friction on all Rubbish boxes is set to zero so the load slides out while
