@@ -34,7 +34,7 @@ public class XuanZuan : MonoBehaviour {
 			isForward=true;
 			isActive =false;
 			shovel.dir=3;
-			for(int i=wheels.Length,j=0;j<i;j++){
+			for(int wheelCount=wheels.Length,j=0;j<wheelCount;j++){
 				wheels[j].transform.localEulerAngles=new Vector3(0,0,90);
 				HOTween.Kill(wheels[j].transform);
 			}
@@ -52,7 +52,7 @@ public class XuanZuan : MonoBehaviour {
 		}
 		// Back near the start (TF 0.1): wheel tweens stop and the second bay is destroyed.
 		if(isForward&&!isBack&&aa.CurrentTF<=0.1f){
-			for(int i=wheels.Length,j=0;j<i;j++){
+			for(int wheelCount=wheels.Length,j=0;j<wheelCount;j++){
 				HOTween.Kill(wheels[j].transform);
 			}
 			Destroy(trueParkingSpace02);
@@ -83,7 +83,7 @@ public class XuanZuan : MonoBehaviour {
 		MyGameManager.GetInstance().isCanControll=false;
 		aa.Speed=oldSpeed;
 		isActive=true;
-		for(int i=wheels.Length,j=0;j<i;j++){
+		for(int wheelCount=wheels.Length,j=0;j<wheelCount;j++){
 			// The relative 180-degree incremental loop spins the wheels forever until
 			// HOTween.Kill.
 			HOTween.To(wheels[j].transform,1.5f, new TweenParms().Prop("localRotation",new Vector3(180,0,0),true).Loops(-1,LoopType.Incremental).Ease(EaseType.Linear)); 
@@ -92,7 +92,7 @@ public class XuanZuan : MonoBehaviour {
 	public void BackCar(){
 		aa.Speed=oldSpeed;
 		isActive=true;
-		for(int i=wheels.Length,j=0;j<i;j++){
+		for(int wheelCount=wheels.Length,j=0;j<wheelCount;j++){
 			wheels[j].transform.localEulerAngles=new Vector3(0,0,90);
 			HOTween.Kill(wheels[j].transform);
 			HOTween.To(wheels[j].transform,1.5f, new TweenParms().Prop("localRotation",new Vector3(-180,0,0),true).Loops(-1,LoopType.Incremental).Ease(EaseType.Linear)); 
