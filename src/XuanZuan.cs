@@ -34,16 +34,16 @@ public class XuanZuan : MonoBehaviour {
 			isForward=true;
 			isActive =false;
 			shovel.dir=3;
-			for(int i=wheels.Length,j=0;j<i;j++){
+			for(int wheelCount=wheels.Length,j=0;j<wheelCount;j++){
 				wheels[j].transform.localEulerAngles=new Vector3(0,0,90);
 				HOTween.Kill(wheels[j].transform);
 			}
 			// The rubbish is reparented to the player's car so it moves with it.
 			rubbish.transform.parent=UI_Game.instance.carTarget.gameObject.transform;
 			BoxCollider[] boxs=rubbish.GetComponentsInChildren<BoxCollider>();
-			int boxl=boxs.Length;
-			if(boxl>0){
-				for(int i=0;i<boxl;i++){
+			int boxCount=boxs.Length;
+			if(boxCount>0){
+				for(int i=0;i<boxCount;i++){
 					// Low friction while being moved; Shou later raises it to 0.5.
 					boxs[i].material.dynamicFriction=0.1f;
 				}
@@ -52,8 +52,7 @@ public class XuanZuan : MonoBehaviour {
 		}
 		// Back near the start (TF 0.1): wheel tweens stop and the second bay is destroyed.
 		if(isForward&&!isBack&&aa.CurrentTF<=0.1f){
-			int wl=wheels.Length;
-			for(int i=wl,j=0;j<i;j++){
+			for(int wheelCount=wheels.Length,j=0;j<wheelCount;j++){
 				HOTween.Kill(wheels[j].transform);
 			}
 			Destroy(trueParkingSpace02);
@@ -63,9 +62,9 @@ public class XuanZuan : MonoBehaviour {
 	}
 	void Shou(){
 		BoxCollider[] boxs=rubbish.GetComponentsInChildren<BoxCollider>();
-		int boxl=boxs.Length;
-		if(boxl>0){
-			for(int i=0;i<boxl;i++){
+		int boxCount=boxs.Length;
+		if(boxCount>0){
+			for(int i=0;i<boxCount;i++){
 				boxs[i].material.dynamicFriction=0.5f;
 			}
 		}
@@ -84,7 +83,7 @@ public class XuanZuan : MonoBehaviour {
 		MyGameManager.GetInstance().isCanControll=false;
 		aa.Speed=oldSpeed;
 		isActive=true;
-		for(int i=wheels.Length,j=0;j<i;j++){
+		for(int wheelCount=wheels.Length,j=0;j<wheelCount;j++){
 			// The relative 180-degree incremental loop spins the wheels forever until
 			// HOTween.Kill.
 			HOTween.To(wheels[j].transform,1.5f, new TweenParms().Prop("localRotation",new Vector3(180,0,0),true).Loops(-1,LoopType.Incremental).Ease(EaseType.Linear)); 
@@ -93,7 +92,7 @@ public class XuanZuan : MonoBehaviour {
 	public void BackCar(){
 		aa.Speed=oldSpeed;
 		isActive=true;
-		for(int i=wheels.Length,j=0;j<i;j++){
+		for(int wheelCount=wheels.Length,j=0;j<wheelCount;j++){
 			wheels[j].transform.localEulerAngles=new Vector3(0,0,90);
 			HOTween.Kill(wheels[j].transform);
 			HOTween.To(wheels[j].transform,1.5f, new TweenParms().Prop("localRotation",new Vector3(-180,0,0),true).Loops(-1,LoopType.Incremental).Ease(EaseType.Linear)); 
