@@ -18,7 +18,7 @@ public class HelpControl : MonoBehaviour {
 
 	int currentPage = 0;
 
-	float deltaTime = 0;
+	float pressTime = 0;
 
 	private Vector3 begin;
 	private Vector3 pagesStartPos;
@@ -55,7 +55,7 @@ public class HelpControl : MonoBehaviour {
 			begin = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			pagesStartPos = pagesParent.transform.position;
 			isTouch = true;
-			deltaTime = 0;
+			pressTime = 0;
 		}
 		if (isTouch) 
 		{
@@ -64,13 +64,13 @@ public class HelpControl : MonoBehaviour {
 			// The highlighted dot follows whichever page is nearest x = 0 during the drag.
 			currentPage = GetCurrentPage ();
 			dots[currentPage].spriteId = dots[currentPage].GetSpriteIdByName("LightDot");
-			deltaTime+=Time.deltaTime;
+			pressTime+=Time.deltaTime;
 		}
 		if(Input.GetMouseButtonUp(0))
 		{
 			isTouch = false;
 			// 判断是否是点击
-			if(deltaTime  <= 0.3f)
+			if(pressTime  <= 0.3f)
 			{
 				float delta = Camera.main.ScreenToWorldPoint(Input.mousePosition).x-begin.x;
 				// Moving right by more than 0.5 world units goes back a page, and moving left goes
